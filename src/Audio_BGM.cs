@@ -1,0 +1,35 @@
+using System;
+using UnityEngine;
+
+public class Audio_BGM : MonoBehaviour
+{
+	/// <summary>
+	/// Uses the scene object if one exists; otherwise creates an empty one, which has no clip
+	/// children.
+	/// </summary>
+	public static Audio_BGM Instance
+	{
+		get
+		{
+			if (Audio_BGM.instance == null)
+			{
+				Audio_BGM.instance = UnityEngine.Object.FindObjectOfType<Audio_BGM>();
+				if (Audio_BGM.instance == null)
+				{
+					Audio_BGM.instance = new GameObject("Audio_BGM").AddComponent<Audio_BGM>();
+				}
+			}
+			return Audio_BGM.instance;
+		}
+	}
+
+	/// <summary>
+	/// The clip is a child object named SoundName with an AudioSource; a missing name throws.
+	/// </summary>
+	public void PlaySound(string SoundName)
+	{
+		base.gameObject.transform.Find(SoundName).GetComponent<AudioSource>().Play();
+	}
+
+	private static Audio_BGM instance;
+}

@@ -1,0 +1,44 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+public class Sea_SkyFront_Rotation : MonoBehaviour
+{
+	private void OnEnable()
+	{
+		base.StartCoroutine(this.SkyMove());
+	}
+
+	/// <summary>
+	/// Setting ONS to zero ends the loop in SkyMove on its next frame.
+	/// </summary>
+	public void GameoverBG()
+	{
+		this.ONS = 0;
+	}
+
+	private IEnumerator SkyMove()
+	{
+		this.ONS = 1;
+		while (this.ONS == 1)
+		{
+			// The layer drifts left 0.4 units per second. Past -0.8 it snaps back to x = 1, so
+			// each loop covers 1.8 units.
+			base.gameObject.transform.Translate(new Vector3(-0.4f * Time.deltaTime, 0f, 0f));
+			if (base.gameObject.transform.localPosition.x < -0.8f)
+			{
+				base.gameObject.transform.localPosition = new Vector3(1f, 2.825f, 5f);
+			}
+			yield return null;
+		}
+		yield break;
+	}
+
+	private void OnDisable()
+	{
+		base.StopCoroutine(this.SkyMove());
+		this.ONS = 0;
+	}
+
+	private int ONS;
+}
