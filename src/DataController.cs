@@ -295,8 +295,7 @@ public class DataController : MonoBehaviour
 			// they can exceed int range.
 			if (!PlayerPrefs.HasKey ("gold")) 
 			{
-				long gold = PlayerPrefs.GetInt ("gold", 100);
-				return gold;
+				return PlayerPrefs.GetInt ("gold", 100);
 			}
 			string gold = PlayerPrefs.GetString ("gold");
 			return long.Parse(gold);
@@ -315,8 +314,7 @@ public class DataController : MonoBehaviour
 		{
 			if (!PlayerPrefs.HasKey ("bp")) 
 			{
-				long bp = PlayerPrefs.GetInt ("bp", 0);
-				return bp;
+				return PlayerPrefs.GetInt ("bp", 0);
 			}
 			string bp = PlayerPrefs.GetString ("bp");
 			return long.Parse(bp);
@@ -334,8 +332,7 @@ public class DataController : MonoBehaviour
 		{
 			if (!PlayerPrefs.HasKey ("rp")) 
 			{
-				long rp = PlayerPrefs.GetInt ("rp", 0);
-				return rp;
+				return PlayerPrefs.GetInt ("rp", 0);
 			}
 			string rp = PlayerPrefs.GetString ("rp");
 			return long.Parse(rp);
