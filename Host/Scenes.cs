@@ -32,13 +32,14 @@ public static partial class Scenes
         "UI_Tier_Silver_1", "UI_Tier_Gold_3", "UI_Tier_Gold_2", "UI_Tier_Gold_1",
     };
 
-    // Registers the scene builders and loads the first scene, Login, as the player does.
-    public static void Start()
+    // Registers the scene builders and loads the first scene, Login, as the player does (tests
+    // may start from Main).
+    public static void Start(string first = "Login")
     {
         SceneManager.Builders["Login"] = BuildLogin;
         SceneManager.Builders["Main"] = BuildMain;
         Engine.BeginScene();
-        BuildLogin();
+        SceneManager.Builders[first]();
         Engine.EndScene();
     }
 

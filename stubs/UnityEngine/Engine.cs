@@ -213,7 +213,7 @@ namespace UnityEngine
         }
 
         // Every pair of enabled box colliders on active objects, one a trigger, whose world boxes
-        // overlap gets OnTriggerEnter once and OnTriggerExit when they part.
+        // overlap gets OnTriggerEnter once and OnTriggerExit when they move apart.
         static void Triggers()
         {
             var cols = Objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<BoxCollider>()).Where(c => c.enabled).ToList();
@@ -222,7 +222,10 @@ namespace UnityEngine
                 for (int j = i + 1; j < cols.Count; j++)
                     if ((cols[i].isTrigger || cols[j].isTrigger) && cols[i].Overlaps(cols[j])) now.Add((cols[i], cols[j]));
             foreach (var pair in now.Where(p => !touching.Contains(p)).ToList()) Touch(pair, "OnTriggerEnter");
-            foreach (var pair in touching.Where(p => !now.Contains(p)).ToList()) Touch(pair, "OnTriggerExit");
+            // As in Unity, a pair that ends because a collider was disabled or its object
+            // deactivated gets no OnTriggerExit.
+            foreach (var pair in touching.Where(p => !now.Contains(p) && cols.Contains(p.Item1) && cols.Contains(p.Item2)).ToList())
+                Touch(pair, "OnTriggerExit");
             touching = now;
         }
 
