@@ -172,10 +172,9 @@ public class DataController : MonoBehaviour
 		//레벨과 보유하고 있는 경험치를 표시하는 코드
 		if (!PlayerPrefs.HasKey ("P_Level")) {
 			PlayerPrefs.SetInt("P_Level", 1);
-		} else {
-			// Value is ignored by the setter, which recomputes points from storage.
-			RemainSkillPoint = Level;
 		}
+		// Value is ignored by the setter, which recomputes points from storage.
+		RemainSkillPoint = Level;
 		if (!PlayerPrefs.HasKey ("nowExp")) {
 			PlayerPrefs.SetString("nowExp", "0");
 		}
