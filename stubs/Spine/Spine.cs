@@ -38,7 +38,7 @@ namespace Spine
     public class AnimationState
     {
         readonly SkeletonData data;
-        readonly Dictionary<int, TrackEntry> current = new Dictionary<int, TrackEntry>();
+        internal readonly Dictionary<int, TrackEntry> current = new Dictionary<int, TrackEntry>();
         readonly Dictionary<int, List<TrackEntry>> queued = new Dictionary<int, List<TrackEntry>>();
         public event TrackEntryEventDelegate Event;
 
