@@ -117,7 +117,7 @@ public class SpineAnimation_Player : MonoBehaviour
                 stepcount++;
                 if (stepcount == 3)
                 {
-                    Dead_Mans_Plate.SetActive(true);
+                    Dead_Mans_Plate.GetComponent<Image>().enabled = true;
                     stepcount = 0;
                 }
             }

@@ -1,0 +1,157 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+// Job 12: the item draw into three slots; job 13: the items' effects in battle.
+public class ItemTests
+{
+    static Item_ByLot Items => Game.Get<Item_ByLot>("UI_Canvas/Item_ByLot");
+
+    // The slot's button, then the confirm panel's yes (or no) button, as the scene wires them.
+    static void Draw(int slot, string pay, bool yes = true)
+    {
+        Game.Obj($"UI_Canvas/Item_ByLot/Item_Slot_{slot}/By_lot_{pay}").SendMessage("By_lot_" + pay);
+        if (!Items.BuyToConfirmPanal.activeSelf) return;
+        if (yes) Items.Yes_bool_act();
+        Items.BuyToConfirmPanal.SetActive(false);
+        Engine.Frame();
+    }
+
+    [Fact]
+    public void DrawingForRpFillsTheSlotAndSavesIt()
+    {
+        Game.Start();
+        Draw(1, "Rp");
+        Assert.True(Items.Popup_Cost_Not_enough.activeSelf);
+        Assert.Equal("Not enough goods\nNeed Cost : 75 RP", Items.Popup_Text.text);
+        Assert.False(PlayerPrefs.HasKey("Item_Slot_1"));
+
+        Game.Data.AddRp(100);
+        Draw(1, "Rp", yes: false);
+        Assert.Equal(100, Game.Data.rp);
+        Assert.Equal("Do you want to buy?\nCost : RP 75", Items.BuyToConfirmText.text);
+        Draw(1, "Rp");
+        Assert.Equal(25, Game.Data.rp);
+        int item = PlayerPrefs.GetInt("Item_Slot_1");
+        Assert.InRange(item, 0, 26);
+        Assert.Equal(1, PlayerPrefs.GetInt("Item_Slot_1_Tier"));
+        Assert.StartsWith("Tier : 1\n", Items.Slot1_Item_Name.text);
+        Assert.NotNull(Items.Slot1_Item_Image.sprite);
+        Assert.Equal(0, Game.Errors);
+    }
+
+    [Fact]
+    public void BpCostsTwiceAndTheTierFollowsTheStage()
+    {
+        Game.Start("Main", () => { PlayerPrefs.SetInt("Stage", 30); PlayerPrefs.SetString("bp", "299"); });
+        Draw(2, "Bp");
+        Assert.Equal("Not enough goods\nNeed Cost : 300 BP", Items.Popup_Text.text);
+        Game.Data.AddBp(1);
+        Draw(2, "Bp");
+        Assert.Equal((0L, 2), (Game.Data.bp, PlayerPrefs.GetInt("Item_Slot_2_Tier")));
+    }
+
+    [Fact]
+    public void OnlyOneAccessoryAndSavedSlotsComeBackOnLoad()
+    {
+        Game.Start("Main", () =>
+        {
+            PlayerPrefs.SetInt("Item_Slot_2", 21);
+            PlayerPrefs.SetInt("Item_Slot_2_Tier", 1);
+            PlayerPrefs.SetInt("Item_Slot_3", 1);
+            PlayerPrefs.SetInt("Item_Slot_3_Tier", 2);
+            PlayerPrefs.SetString("rp", "100000");
+        });
+        Game.Run(0.3f);
+        Assert.Equal("Tier : 2\nChain Vest", Items.Slot3_Item_Name.text);
+        Assert.Equal(200f, Game.Data.RelicsDeffecnceV3);
+        Assert.Equal("", Items.Item_Emptysign3.text);
+        for (int i = 0; i < 40; i++)
+        {
+            Draw(1, "Rp");
+            Assert.InRange(PlayerPrefs.GetInt("Item_Slot_1"), 0, 20);
+        }
+    }
+
+    [Fact]
+    public void DeadMansPlateArmsEveryThirdStepInBattle()
+    {
+        Game.Start("Main", () => { PlayerPrefs.SetInt("Item_Slot_1", 4); PlayerPrefs.SetInt("Item_Slot_1_Tier", 1); });
+        var plate = Game.Get<UnityEngine.UI.Image>("UI_Canvas/Dead_Mans_Plate");
+        for (int hit = 0; hit < 2; hit++)
+        {
+            Game.RunUntil(() => plate.enabled, 20);
+            Game.RunUntil(() => !plate.enabled, 20);
+            // Power 3 + 10 x Stage against no defence.
+            Assert.Contains("13", Game.Obj("TextSet").GetComponentsInChildren<TextMesh>().Select(t => t.text));
+        }
+    }
+
+    static void Equip(params int[] items) => Game.Start("Main", () =>
+    {
+        PlayerPrefs.SetInt("Stage", 10);
+        PlayerPrefs.SetInt("P_Level", 20);
+        for (int i = 0; i < items.Length; i++) PlayerPrefs.SetInt("Item_Slot_" + (i + 1), items[i]);
+    });
+
+    [Fact]
+    public void OnHitItemsHealCutDefenceAndSpendBlueStacks()
+    {
+        Equip(19, 13, 23);
+        var hero = Game.Get<PlayerAI>("Player");
+        var enemy = Game.Get<EnemyAI>("Enemy1");
+        enemy.Df = 80;
+        long hp = enemy.Hp;
+        enemy.Damaged(100);
+        // The cleaver takes Stage x 15 off the defence: 100 - (80 - 150).
+        Assert.Equal(hp - 170, enemy.Hp);
+        Game.Data.RelicsPowerV1 = 1000;
+        Game.Data.RelicsHealthV1 = 1000;
+        Game.Data.FinalValueSetting(true);
+        hero.SendMessage("ACC_blueActive", 1);
+        Game.RunUntil(() => PlayerAI.InRange && hero.blue_Text.text == "1", 20);
+        Game.Data.NowHP = 10;
+        long gold = Game.Data.gold;
+        hero.AttackEvent(false);
+        Assert.Equal("0", hero.blue_Text.text);
+        Assert.Equal(gold + 10 * 25, Game.Data.gold);
+        Assert.Equal(10 + (long)(Game.Data.Power * 0.05f), Game.Data.NowHP);
+    }
+
+    [Fact]
+    public void ShieldsThornsAndSlowsGuardTheHero()
+    {
+        Equip(5, 8, 2);
+        var hero = Game.Get<PlayerAI>("Player");
+        Game.Data.NowHP = 10;
+        hero.Damaged(5);
+        Assert.Equal(10, Game.Data.NowHP);
+        Assert.True(hero.DariusBarrier85L_Solari.activeSelf);
+        Game.RunUntil(() => PlayerAI.InRange && Game.Get<EnemyAI>("Enemy1").InRange, 20);
+        var enemy = Game.Get<EnemyAI>("Enemy1");
+        long hp = enemy.Hp;
+        enemy.SendMessage("ThornmailDamaged");
+        Assert.Equal(hp - (long)(enemy.At * 0.1f), enemy.Hp);
+        Assert.True(Game.Obj("State_Wardens_mail").activeSelf);
+        var attack = Game.Get<Spine.Unity.SkeletonAnimation>("Enemy1/Skeleton").state.current[0];
+        Assert.Equal(("Attack1", 0.85f), (attack.animation.name, attack.TimeScale));
+    }
+
+    [Fact]
+    public void KillItemsHealAndArmTheDirk()
+    {
+        Equip(25, 17);
+        Game.Data.NowHP = 20;
+        var enemy = Game.Get<EnemyAI>("Enemy1");
+        enemy.Df = 0;
+        enemy.Damaged(enemy.Hp);
+        Assert.Equal(20 + (long)(20 * 0.02f), Game.Data.NowHP);
+        Assert.True(EnemyAI.Serrated_Dirk_bool);
+        Game.RunUntil(() => Game.Manager.RoundNumber == 1 && PlayerAI.InRange, 20);
+        var next = Game.Get<EnemyAI>("Enemy2");
+        long hp = next.Hp;
+        Game.Get<PlayerAI>("Player").AttackEvent(false);
+        Assert.False(EnemyAI.Serrated_Dirk_bool);
+        Assert.True(next.Hp <= hp - (long)(hp * 0.05f));
+    }
+}
