@@ -38,6 +38,8 @@ namespace UnityEngine
             Time.Reset();
             Application.Reset();
             Input.touches = Array.Empty<Touch>();
+            Screen.width = 720;
+            Screen.height = 1280;
             PlayerPrefs.Clear();
         }
 
