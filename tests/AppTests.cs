@@ -131,7 +131,7 @@ public class AppTests
         bullet.target.position = new Vector3(0f, 10f, 0f);
         bullet.ChasingTarget();
         Assert.True(bullet.transform.position.y > 0f);
-        Assert.True(Vector3.Dot(bullet.transform.forward, Vector3.up) > 0f);
+        Assert.True(bullet.transform.forward.y > 0f);
 
 
         var shaken = Game.Obj("Enemy1/Skeleton");

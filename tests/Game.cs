@@ -13,7 +13,7 @@ public static class Game
 {
     public static readonly List<string> Log = new List<string>();
 
-    public static void Start(string scene = "Main", System.Action prefs = null, int seed = 1)
+    public static void Start(string scene = "Main", System.Action prefs = null)
     {
         foreach (var field in typeof(Manager).Assembly.GetTypes()
                      .SelectMany(t => t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
@@ -21,7 +21,7 @@ public static class Game
             field.SetValue(null, field.FieldType.IsValueType ? System.Activator.CreateInstance(field.FieldType) : null);
         Engine.Reset();
         RewardBasedVideoAd.Reset();
-        UnityEngine.Random.InitState(seed);
+        UnityEngine.Random.InitState(1);
         prefs?.Invoke();
         Log.Clear();
         Engine.Output = Log.Add;
@@ -29,7 +29,11 @@ public static class Game
         Engine.Frame();
     }
 
-    public static void Run(float seconds) => Engine.Run(seconds);
+    public static void Run(float seconds)
+    {
+        float end = UnityEngine.Time.time + seconds;
+        while (UnityEngine.Time.time < end && !Engine.Quitting) Engine.Frame();
+    }
 
     public static void RunUntil(System.Func<bool> done, float maxSeconds)
     {

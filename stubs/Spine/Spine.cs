@@ -202,28 +202,28 @@ namespace Spine.Unity
             spineGameObjectTransform.TransformPoint(new Vector3(bone.x, bone.y, 0f));
     }
 
-    public class SkeletonAnimation : MonoBehaviour
+    // What both components share: the skeleton data the scene gives them, and its state advanced
+    // each frame by scaled time.
+    public abstract class SkeletonRenderer : MonoBehaviour
     {
         public SkeletonDataAsset skeletonDataAsset;
         public string initialSkinName;
-        public float timeScale = 1f;
         Spine.AnimationState animationState;
         Skeleton skeleton;
-        public Spine.AnimationState state => animationState ??= new Spine.AnimationState(skeletonDataAsset.data);
+        protected Spine.AnimationState State => animationState ??= new Spine.AnimationState(skeletonDataAsset.data);
         public Skeleton Skeleton => skeleton ??= new Skeleton(skeletonDataAsset.data, initialSkinName);
-        void Update() => state.Update(Time.deltaTime * timeScale);
+        void Update() => State.Update(Time.deltaTime);
     }
 
-    public class SkeletonGraphic : MonoBehaviour
+    public class SkeletonAnimation : SkeletonRenderer
     {
-        public SkeletonDataAsset skeletonDataAsset;
-        public string initialSkinName;
+        public Spine.AnimationState state => State;
+    }
+
+    public class SkeletonGraphic : SkeletonRenderer
+    {
         public Color color = Color.white;
-        Spine.AnimationState animationState;
-        Skeleton skeleton;
-        public Spine.AnimationState AnimationState => animationState ??= new Spine.AnimationState(skeletonDataAsset.data);
-        public Skeleton Skeleton => skeleton ??= new Skeleton(skeletonDataAsset.data, initialSkinName);
-        void Update() => AnimationState.Update(Time.deltaTime);
+        public Spine.AnimationState AnimationState => State;
     }
 
     // Ends when that entry completes once.

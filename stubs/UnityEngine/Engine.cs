@@ -184,12 +184,6 @@ namespace UnityEngine
             SceneManagement.SceneManager.LoadPending();
         }
 
-        public static void Run(float seconds)
-        {
-            float end = Time.time + seconds;
-            while (Time.time < end && !Quitting) Frame();
-        }
-
         internal static void Quit()
         {
             if (Quitting) return;

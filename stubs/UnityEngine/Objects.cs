@@ -85,11 +85,9 @@ namespace UnityEngine
         public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
 
         public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();
-        public T[] GetComponents<T>() => components.OfType<T>().ToArray();
         public T GetComponentInChildren<T>() => transform.GetComponentInChildren<T>();
         public T[] GetComponentsInChildren<T>() => transform.GetComponentsInChildren<T>();
         public T GetComponentInParent<T>() => transform.GetComponentInParent<T>();
-        public bool CompareTag(string t) => tag == t;
 
         // Calls every method of that name on every MonoBehaviour of an active object, disabled
         // behaviours too; no receiver is an error in the log.
@@ -129,8 +127,9 @@ namespace UnityEngine
         public Transform transform => go.transform;
         public string tag { get => go.tag; set => go.tag = value; }
         public T GetComponent<T>() => go.GetComponent<T>();
-        public T GetComponentInChildren<T>() => go.GetComponentInChildren<T>();
-        public T[] GetComponentsInChildren<T>() => go.GetComponentsInChildren<T>();
+        public T GetComponentInChildren<T>() => GetComponentsInChildren<T>().FirstOrDefault();
+        public T[] GetComponentsInChildren<T>() =>
+            Engine.Subtree(go).Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<T>()).ToArray();
         public T GetComponentInParent<T>()
         {
             for (Transform t = transform; t != null; t = t.parent)
@@ -189,7 +188,7 @@ namespace UnityEngine
         public void CancelInvoke() => Engine.Invokes.RemoveAll(p => p.owner == this);
     }
 
-    public class Transform : Component, IEnumerable
+    public class Transform : Component
     {
         Transform parentT;
         internal readonly List<Transform> children = new List<Transform>();
@@ -211,7 +210,6 @@ namespace UnityEngine
         public int childCount => children.Count;
         public Transform GetChild(int index) => children[index];
         public void SetAsLastSibling() { var p = parentT; if (p != null) { p.children.Remove(this); p.children.Add(this); } }
-        public IEnumerator GetEnumerator() => children.ToList().GetEnumerator();
 
         // Sees inactive children too; a path with '/' goes down level by level.
         public Transform Find(string path)
@@ -252,14 +250,9 @@ namespace UnityEngine
         public void Translate(Vector3 translation) => Translate(translation, Space.Self);
         public void Translate(Vector3 translation, Space relativeTo) =>
             position += relativeTo == Space.World ? translation : rotation * translation;
-        public void Rotate(Vector3 eulers) => localRotation = localRotation * Quaternion.Euler(eulers);
         public void Rotate(Vector3 axis, float angle, Space relativeTo) =>
             rotation = relativeTo == Space.World ? Quaternion.AngleAxis(angle, axis) * rotation : rotation * Quaternion.AngleAxis(angle, axis);
         public void LookAt(Vector3 worldPosition) => rotation = Quaternion.LookRotation(worldPosition - position);
-
-        public new T GetComponentInChildren<T>() => GetComponentsInChildren<T>().FirstOrDefault();
-        public new T[] GetComponentsInChildren<T>() =>
-            Engine.Subtree(gameObject).Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<T>()).ToArray();
     }
 
     public class RectTransform : Transform

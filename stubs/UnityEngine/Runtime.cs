@@ -140,12 +140,11 @@ namespace UnityEngine
 
     public class BoxCollider : Collider
     {
-        public Vector3 center;
         public Vector3 size = Vector3.one;
 
         internal (Vector3 min, Vector3 max) Bounds()
         {
-            Vector3 c = transform.TransformPoint(center), s = Vector3.Scale(transform.lossyScale, size) * 0.5f;
+            Vector3 c = transform.position, s = Vector3.Scale(transform.lossyScale, size) * 0.5f;
             s = new Vector3(Math.Abs(s.x), Math.Abs(s.y), Math.Abs(s.z));
             return (c - s, c + s);
         }
