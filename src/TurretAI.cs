@@ -219,7 +219,7 @@ public class TurretAI : MonoBehaviour {
         // Item 17 in any slot arms the static Serrated_Dirk flag for use after this kill.
         if (PlayerPrefs.GetInt("Item_Slot_1") == 17 | PlayerPrefs.GetInt("Item_Slot_2") == 17 | PlayerPrefs.GetInt("Item_Slot_3") == 17)
         {
-            Serrated_Dirk_bool = true;
+            EnemyAI.Serrated_Dirk_bool = true;
             Serrated_Dirk.enabled = true;
         }
         stack5.transform.localPosition = new Vector3(0, 0, 0);

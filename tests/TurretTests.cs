@@ -17,7 +17,7 @@ public class TurretTests
     [Fact]
     public void WinningTheOpenRankRaisesTheTierAndPays()
     {
-        Game.Start();
+        Game.Start("Main", () => PlayerPrefs.SetInt("Item_Slot_3", 17));
         Game.Data.RelicsPowerV1 = 20000;
         Game.Data.RelicsHealthV1 = 100000;
         Game.Data.FinalValueSetting(true);
@@ -37,6 +37,8 @@ public class TurretTests
 
         Game.RunUntil(() => PlayerPrefs.GetInt("Tier") == 2, 120);
         Assert.Equal((rp + 50, gold + 10000), (Game.Data.rp, Game.Data.gold));
+        // The kill arms the dirk for the hero's next attack, as a monster kill does.
+        Assert.True(EnemyAI.Serrated_Dirk_bool);
         var tiers = Game.Get<BattleTier_Manager>("DataController");
         Assert.True(tiers.tierCheck_Popup.activeSelf);
         Assert.Equal(("Bronze 3", "Bronze 3"), (tiers.Popup_tierText.text, tiers.Stat_tierText.text));

@@ -35,10 +35,9 @@ namespace UnityEngine
 
         public static T FindObjectOfType<T>() where T : Object => FindObjectsOfType<T>().FirstOrDefault();
 
+        // Components of active objects only, as in Unity.
         public static T[] FindObjectsOfType<T>() where T : Object =>
-            Engine.Objects.Where(g => g.activeInHierarchy)
-                .SelectMany(g => g.components).OfType<T>()
-                .Where(c => !(c is Behaviour b) || b.enabled).ToArray();
+            Engine.Objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components).OfType<T>().ToArray();
     }
 
     public sealed class GameObject : Object
