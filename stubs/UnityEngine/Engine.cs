@@ -217,15 +217,15 @@ namespace UnityEngine
             for (int i = 0; i < cols.Count; i++)
                 for (int j = i + 1; j < cols.Count; j++)
                     if ((cols[i].isTrigger || cols[j].isTrigger) && cols[i].Overlaps(cols[j])) now.Add((cols[i], cols[j]));
-            foreach (var pair in now.Where(p => !touching.Contains(p)).ToList()) Touch(pair, "OnTriggerEnter");
+            foreach (var pair in now.Where(p => !touching.Contains(p)).ToList()) Notify(pair, "OnTriggerEnter");
             // As in Unity, a pair that ends because a collider was disabled or its object
             // deactivated gets no OnTriggerExit.
             foreach (var pair in touching.Where(p => !now.Contains(p) && cols.Contains(p.Item1) && cols.Contains(p.Item2)).ToList())
-                Touch(pair, "OnTriggerExit");
+                Notify(pair, "OnTriggerExit");
             touching = now;
         }
 
-        static void Touch((Collider a, Collider b) pair, string message)
+        static void Notify((Collider a, Collider b) pair, string message)
         {
             Tell(pair.a, pair.b, message);
             if (pair.b.gameObject.activeInHierarchy && pair.b.enabled) Tell(pair.b, pair.a, message);
