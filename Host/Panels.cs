@@ -1,7 +1,7 @@
 // The Main scene's panels: skill buttons, upgrade rows, item slots, rank buttons, skin cards, the
 // mine, the floating reward box, menu tabs, game speed and stage jump. All active at load, as
-// DataController finds the rows when it wakes. The taps that the scene's buttons wire in the
-// inspector are in Taps.cs.
+// DataController finds the rows when it wakes. The scene's buttons are not built: a tap is a call
+// of the handler the button names.
 using System.Linq;
 using Spine.Unity;
 using UnityEngine;
