@@ -32,7 +32,7 @@ namespace GoogleMobileAds.Api
 
     public class BannerView
     {
-        public static int Shown { get; private set; }
+        internal static int Shown { get; private set; }
         bool loaded;
         public BannerView(string adUnitId, AdSize adSize, AdPosition position) { }
         public void LoadAd(AdRequest request) { loaded = true; }
@@ -52,7 +52,7 @@ namespace GoogleMobileAds.Api
         public event EventHandler<EventArgs> OnAdLeavingApplication;
 
         // A fresh service for a new run of the game.
-        public static void Reset() { Instance = new RewardBasedVideoAd(); }
+        internal static void Reset() { Instance = new RewardBasedVideoAd(); }
 
         public bool IsLoaded() => loaded;
 

@@ -19,7 +19,7 @@ namespace UnityEngine
         internal static bool Building;
         public static bool Quitting { get; private set; }
         public static int ErrorCount { get; private set; }
-        public static Action<string> Output = Console.WriteLine;
+        internal static Action<string> Output = Console.WriteLine;
 
         internal sealed class Pending
         {
@@ -28,7 +28,7 @@ namespace UnityEngine
         }
 
         // A clean engine: no objects, no pending work, time at zero, empty PlayerPrefs in memory.
-        public static void Reset()
+        internal static void Reset()
         {
             Objects = new List<GameObject>();
             Coroutines = new List<Coroutine>();

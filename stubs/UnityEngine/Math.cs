@@ -166,8 +166,8 @@ namespace UnityEngine
     public static class Random
     {
         static System.Random rng = new System.Random();
-        // The host may seed it so that a run can be repeated.
-        public static void InitState(int seed) { rng = new System.Random(seed); }
+        // Tests seed it so that a run can be repeated.
+        internal static void InitState(int seed) { rng = new System.Random(seed); }
         public static float Range(float min, float max) => min + (float)rng.NextDouble() * (max - min);
         public static int Range(int min, int max) => max <= min ? min : rng.Next(min, max);
     }

@@ -34,7 +34,7 @@ namespace UnityEngine
     {
         public static int targetFrameRate = -1;
         // From the machine's network state unless the host sets it.
-        public static NetworkReachability? reachabilityOverride;
+        internal static NetworkReachability? reachabilityOverride;
         public static NetworkReachability internetReachability =>
             reachabilityOverride ?? (NetworkInterface.GetIsNetworkAvailable()
                 ? NetworkReachability.ReachableViaLocalAreaNetwork : NetworkReachability.NotReachable);
@@ -196,13 +196,13 @@ namespace UnityEngine
 
     public class AudioSource : Behaviour
     {
-        public int playCount;
+        internal int playCount;
         public void Play() => playCount++;
     }
 
     public class ParticleSystem : Component
     {
-        public bool isPlaying;
+        internal bool isPlaying;
         public void Play() => isPlaying = true;
         public void Stop() => isPlaying = false;
         public void Clear() { }
