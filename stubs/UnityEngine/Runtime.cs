@@ -118,7 +118,7 @@ namespace UnityEngine
 
     public class Camera : Behaviour
     {
-        public float orthographicSize = 5f;
+        const float orthographicSize = 5f;
         public static Camera main => GameObject.FindGameObjectWithTag("MainCamera")?.GetComponent<Camera>();
         public Vector3 ScreenToViewportPoint(Vector3 p) => new Vector3(p.x / Screen.width, p.y / Screen.height, p.z);
         // Plain orthographic mapping: the screen spans 2 x orthographicSize in height around the
