@@ -87,12 +87,12 @@ public static partial class Scenes
         passive.Stackvalue = Label("Stackvalue", ui);
 
         // ---- item markers shared by the hero and the monsters ----
-        var deadMansPlate = Picture("Dead_Mans_Plate", ui);
-        deadMansPlate.enabled = false;
-        var warmogsImage = Picture("Warmogs_Armor_Image", ui);
-        var serratedDirk = Picture("Serrated_Dirk", ui);
-        var blackCleaver = Obj("Black_Cleaver");
-        var wardensMail = Obj("State_Wardens_mail");
+        // The code switches each marker on only when its effect starts, so each starts off.
+        var deadMansPlate = Off(Picture("Dead_Mans_Plate", ui));
+        var warmogsImage = Off(Picture("Warmogs_Armor_Image", ui));
+        var serratedDirk = Off(Picture("Serrated_Dirk", ui));
+        var blackCleaver = Hidden(Obj("Black_Cleaver"));
+        var wardensMail = Hidden(Obj("State_Wardens_mail"));
         var stack5 = Obj("stack5");
         var debuffIcon = UI("SkillImageE", ui, typeof(Image));
 
@@ -167,19 +167,19 @@ public static partial class Scenes
         player.BulletAni = Skeleton(turretHitEffect, "effects");
         player.passiveBlood = passive.gameObject;
         player.Dead_Mans_PlateGo = deadMansPlate;
-        player.Sheen = Picture("Sheen", ui);
+        player.Sheen = Off(Picture("Sheen", ui));
         player.Serrated_Dirk = serratedDirk;
-        player.DariusBarrier85L_Solari = Obj("DariusBarrier85L_Solari");
+        player.DariusBarrier85L_Solari = Hidden(Obj("DariusBarrier85L_Solari"));
         player.IM_DariusBarrier85L_Solari = Bar("IM_DariusBarrier85L_Solari", ui);
         player.BarrierValueL_Solari = Label("BarrierValueL_Solari", ui);
-        player.DariusBarrier85H_Sterak = Obj("DariusBarrier85H_Sterak");
+        player.DariusBarrier85H_Sterak = Hidden(Obj("DariusBarrier85H_Sterak"));
         player.IM_DariusBarrier85H_Sterak = Bar("IM_DariusBarrier85H_Sterak", ui);
-        player.DariusBarrier85L_Sterak = Obj("DariusBarrier85L_Sterak");
+        player.DariusBarrier85L_Sterak = Hidden(Obj("DariusBarrier85L_Sterak"));
         player.IM_DariusBarrier85L_Sterak = Bar("IM_DariusBarrier85L_Sterak", ui);
         player.BarrierValueH_Sterak = Label("BarrierValueH_Sterak", ui);
-        player.Solari_CoolImage = Picture("Solari_CoolImage", ui);
+        player.Solari_CoolImage = Off(Picture("Solari_CoolImage", ui));
         player.Solari_OutlineImage = Picture("Solari_OutlineImage", ui);
-        player.Sterak_CoolImage = Picture("Sterak_CoolImage", ui);
+        player.Sterak_CoolImage = Off(Picture("Sterak_CoolImage", ui));
         player.Sterak_OutlineImage = Picture("Sterak_OutlineImage", ui);
         player.stagestep = stageStep;
         player.bule_Backimage = Picture("bule_Backimage", ui);

@@ -29,7 +29,7 @@ public static partial class Scenes
             UI("Outline", frame.transform, typeof(Image), typeof(Outline)).GetComponent<Outline>().enabled = false;
             Picture("Cool", frame.transform);
             Label("LevelLimit", button.transform);
-            button.GetComponent<SkillSet>().SheenStatePlayer = Picture("SheenState", button.transform);
+            button.GetComponent<SkillSet>().SheenStatePlayer = hero.GetComponent<PlayerAI>().Sheen;
         }
 
         // Skill upgrade rows under SkillOGBox, in the order DataController's su1..su5 take them.
@@ -41,7 +41,9 @@ public static partial class Scenes
             row.UIDamageDisplay = Label("Damage", row.transform);
             row.CostDisplay = Label("Cost", row.transform);
             row.RemainSkillLevel = Label("RemainSkillLevel", row.transform);
+            // P is always open; only the other rows start behind their lock.
             row.LockButton = UI("LockButton", row.transform);
+            if (key == "P") row.LockButton.SetActive(false);
             row.FullLevel = Hidden(UI("FullLevel", row.transform));
             row.SkillImage = Picture("SkillImage", row.transform);
             return row;
@@ -173,9 +175,13 @@ public static partial class Scenes
         var box = UI("Floating_Item", ui, typeof(Floating_Item)).GetComponent<Floating_Item>();
         box.floating_GO_UD = UI("floating_GO_UD", box.transform);
         box.floating_GO_Side = UI("floating_GO_Side", box.floating_GO_UD.transform);
+        // The box bobs between Uvec3 above and Dvec3 below and drifts toward target at its side.
         box.target = UI("target", box.transform);
+        box.target.transform.localPosition = new Vector3(5f, 0f, 0f);
         box.Uvec3 = UI("Uvec3", box.transform);
+        box.Uvec3.transform.localPosition = new Vector3(0f, 1f, 0f);
         box.Dvec3 = UI("Dvec3", box.transform);
+        box.Dvec3.transform.localPosition = new Vector3(0f, -1f, 0f);
         box.PS_bp = UI("PS_bp", box.transform, typeof(ParticleSystem)).GetComponent<ParticleSystem>();
         box.PS_rp = UI("PS_rp", box.transform, typeof(ParticleSystem)).GetComponent<ParticleSystem>();
         box.popup = refs.rewardPopup;

@@ -73,6 +73,7 @@ public static partial class Scenes
     static Image Picture(string name, Transform parent) => UI(name, parent, typeof(Image)).GetComponent<Image>();
     static Slider Bar(string name, Transform parent) => UI(name, parent, typeof(Slider)).GetComponent<Slider>();
     static GameObject Hidden(GameObject go) { go.SetActive(false); return go; }
+    static Image Off(Image image) { image.enabled = false; return image; }
 
     static SkeletonDataAsset Data(string name) =>
         new SkeletonDataAsset(Path.Combine(AppContext.BaseDirectory, "Skeletons", name + ".json"));

@@ -138,6 +138,21 @@ public class ItemTests
     }
 
     [Fact]
+    public void SterakShieldOpensAfterHeavyDamageAndBreaksWithNoBarLeft()
+    {
+        Equip(6);
+        var hero = Game.Get<PlayerAI>("Player");
+        long hp = Game.Data.HealthPoint;
+        hero.Damaged((long)(hp * 0.4f));
+        Game.Run(0.3f);
+        hero.Damaged(1);
+        Assert.True(hero.DariusBarrier85H_Sterak.activeSelf);
+        Assert.True(hero.Sterak_CoolImage.enabled);
+        hero.Damaged(hp * 10);
+        Assert.False(hero.DariusBarrier85H_Sterak.activeSelf || hero.DariusBarrier85L_Sterak.activeSelf);
+    }
+
+    [Fact]
     public void KillItemsHealAndArmTheDirk()
     {
         Equip(25, 17);

@@ -15,7 +15,7 @@ public class SkillTests
     [Fact]
     public void ATapAfterTheCooldownCastsTheSkillOnTheMonster()
     {
-        StartAtLevel(5);
+        Game.Start("Main", () => { PlayerPrefs.SetInt("P_Level", 5); PlayerPrefs.SetInt("Stage", 10); PlayerPrefs.SetInt("Item_Slot_1", 14); });
         var q = Button("Q");
         Assert.False(Button("W").SkillAble);
         Game.Run(4f);
@@ -27,10 +27,17 @@ public class SkillTests
         Assert.Equal(Char_State.Skill, PlayerAI.State);
         Assert.Equal("SkillQ", HeroAnimation);
         Assert.False(q.Skilluse);
+        Assert.True(q.SheenStatePlayer.enabled);
         Game.RunUntil(() => Enemy1.Hp < hp, 1f);
         Assert.True(Passive_Blooding.passiveStack >= 1);
         Game.RunUntil(() => !SkillSet.oneSkillUsing, 2f);
-        Assert.True(Game.Get<UnityEngine.UI.Image>("UI_Canvas/SkillButton_Q/Frame/Cool").fillAmount < 0.5f);
+        var cool = Game.Get<UnityEngine.UI.Image>("UI_Canvas/SkillButton_Q/Frame/Cool");
+        Assert.True(cool.fillAmount < 0.5f);
+        // Sheen's bonus hit (the next plain attack) puts out the player's Sheen state.
+        Game.RunUntil(() => !SkillSet.SheenPassiveUseAble, 10f);
+        Assert.False(q.SheenStatePlayer.enabled);
+        Game.RunUntil(() => q.Skilluse, 6f);
+        Assert.Equal(1f, cool.fillAmount);
     }
 
     [Fact]

@@ -21,7 +21,8 @@ namespace GooglePlayGames
     public class PlayGamesLocalUser : ILocalUser
     {
         internal bool authenticated;
-        public string GetIdToken() => authenticated ? "local-player-token" : "";
+        // No ID token is requested in the configuration, so the service has none to give.
+        public string GetIdToken() => "";
     }
 
     public class PlayGamesPlatform

@@ -20,7 +20,9 @@ namespace UnityEngine.UI
     public class Image : Graphic
     {
         public Sprite sprite;
-        public float fillAmount = 1f;
+        float fill = 1f;
+        // Kept in 0..1, as the engine's is.
+        public float fillAmount { get => fill; set => fill = Mathf.Clamp01(value); }
         public void SetNativeSize() { }
     }
 
