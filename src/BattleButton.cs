@@ -45,8 +45,8 @@ public class BattleButton : MonoBehaviour {
 
     private void Awake()
     {
-        // Every button subscribes so one selection clears the highlight on all the others. There
-        // is no unsubscribe, so destroyed buttons stay in the static event.
+        // Every button subscribes so one selection clears the highlight on all the others, and
+        // unsubscribes when destroyed.
         HDSellect += HDSellect_1;
 
         // A fresh install starts with only the first rank unlocked.
@@ -65,6 +65,11 @@ public class BattleButton : MonoBehaviour {
         ButtonName = this.gameObject.name;
         FirstCal();
         
+    }
+
+    private void OnDestroy()
+    {
+        HDSellect -= HDSellect_1;
     }
 
     /// <summary>

@@ -18,9 +18,12 @@ public class Button_ImageChange : MonoBehaviour
     {
         SP = gameObject.GetComponent<Image>();
         tx = gameObject.GetComponentInChildren<Text>();
-        // Every instance subscribes to the shared static event. The handlers are never removed, so
-        // a destroyed button would stay in the list.
+        // Every instance subscribes to the shared static event, and unsubscribes when destroyed.
         Unsellected += button_UnClicked;
+    }
+    void OnDestroy()
+    {
+        Unsellected -= button_UnClicked;
     }
     private void Start()
     {

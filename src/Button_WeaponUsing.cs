@@ -53,6 +53,12 @@ public class Button_WeaponUsing : MonoBehaviour
 		Invoke("StartDelay", 0.2f);
 	}
 
+	// Leaves the shared static event, so a later scene's slots do not call this one.
+	void OnDestroy()
+	{
+		Using -= button_UnClicked;
+	}
+
 	void StartDelay()
 	{
 		//이미 적용된 무기가 있는지 확인후 있을시 해당 버튼을 한번 클릭한다.

@@ -1,3 +1,4 @@
+using System.Globalization;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -26,9 +27,9 @@ public class CharStatUpButton : MonoBehaviour {
 			PlayerPrefs.SetInt(buttonCName + "_buttonCLevel", 1);
 		}
 		
-		// From level 100 upward the stored value and cost are no longer recomputed, so the saved
-		// ones from the last purchase are kept. Only the level label refreshes.
-		if(PlayerPrefs.GetInt(buttonCName + "_buttonCLevel") <= 99)
+		// Level 100 is the highest a purchase reaches, so every saved level is recomputed here; at
+		// 100 this gives the value and cost that the last purchase stored.
+		if(PlayerPrefs.GetInt(buttonCName + "_buttonCLevel") <= 100)
 		{
 		switch(buttonCName)
 		{
@@ -93,9 +94,8 @@ public class CharStatUpButton : MonoBehaviour {
 				Cvalue			=	PlayerPrefs.GetFloat (buttonCName + "_currentCValue");
 				CostText.text		=	PlayerPrefs.GetString (buttonCName + "_currentCCost");
 				
-				// ToString follows the current culture, so where the decimal separator is a comma,
-				// no '.' is found and the else branch runs.
-				string value = PlayerPrefs.GetFloat (buttonCName + "_currentCValue").ToString ();
+				// Invariant text, so the '.' is found whatever the device's decimal separator is.
+				string value = PlayerPrefs.GetFloat (buttonCName + "_currentCValue").ToString (CultureInfo.InvariantCulture);
 				string[] split = value.Split ('.');
 				
 				// With a fraction, N1 rounds to one decimal place, so 1.5 stays "1.5%". Whole
@@ -113,20 +113,20 @@ public class CharStatUpButton : MonoBehaviour {
 			
 			case "Char_Move":
 			{
-				// Level * 0.05 is a float, so level 3 may store 0.15000001. The N1 branch then
-				// shows it as "0.2%".
+				// Level * 0.05 is a float, so level 3 may store 0.15000001. The N2 branch shows it
+				// as "0.15%".
 				PlayerPrefs.SetFloat (buttonCName + "_currentCValue", PlayerPrefs.GetInt (buttonCName + "_buttonCLevel")*0.05f);
 				PlayerPrefs.SetString (buttonCName + "_currentCCost", (PlayerPrefs.GetInt (buttonCName + "_buttonCLevel") + ((int)(PlayerPrefs.GetInt (buttonCName + "_buttonCLevel") * PlayerPrefs.GetInt (buttonCName + "_buttonCLevel") * 0.2f))).ToString());
 				
 				Cvalue			=	PlayerPrefs.GetFloat (buttonCName + "_currentCValue");
 				CostText.text		=	PlayerPrefs.GetString (buttonCName + "_currentCCost");
 				
-				string value1 = PlayerPrefs.GetFloat (buttonCName + "_currentCValue").ToString ();
+				string value1 = PlayerPrefs.GetFloat (buttonCName + "_currentCValue").ToString (CultureInfo.InvariantCulture);
 				string[] split1 = value1.Split ('.');
 				
 				if (split1.Length > 1)
 				{
-					UIStatValue.text = PlayerPrefs.GetFloat (buttonCName + "_currentCValue").ToString ("N1") + "%";	
+					UIStatValue.text = PlayerPrefs.GetFloat (buttonCName + "_currentCValue").ToString ("N2") + "%";	
 				}
 				else		{//소숫 점자리수 없을시 0 붙여줌.
 					UIStatValue.text = PlayerPrefs.GetFloat (buttonCName + "_currentCValue").ToString () + ".0%";	
@@ -214,7 +214,7 @@ public class CharStatUpButton : MonoBehaviour {
 					Cvalue			=	PlayerPrefs.GetFloat (buttonCName + "_currentCValue");
 					CostText.text	=	PlayerPrefs.GetString (buttonCName + "_currentCCost");
 					
-					string value = PlayerPrefs.GetFloat (buttonCName + "_currentCValue").ToString ();
+					string value = PlayerPrefs.GetFloat (buttonCName + "_currentCValue").ToString (CultureInfo.InvariantCulture);
 					string[] split = value.Split ('.');
 					
 					if (split.Length > 1)
@@ -236,12 +236,12 @@ public class CharStatUpButton : MonoBehaviour {
 					Cvalue			=	PlayerPrefs.GetFloat (buttonCName + "_currentCValue");
 					CostText.text	=	PlayerPrefs.GetString (buttonCName + "_currentCCost");
 					
-					string value1 = PlayerPrefs.GetFloat (buttonCName + "_currentCValue").ToString ();
+					string value1 = PlayerPrefs.GetFloat (buttonCName + "_currentCValue").ToString (CultureInfo.InvariantCulture);
 					string[] split1 = value1.Split ('.');
 					
 					if (split1.Length > 1)
 					{
-						UIStatValue.text = PlayerPrefs.GetFloat (buttonCName + "_currentCValue").ToString ("N1") + "%";	
+						UIStatValue.text = PlayerPrefs.GetFloat (buttonCName + "_currentCValue").ToString ("N2") + "%";	
 					}
 					else		{//소숫 점자리수 없을시 0 붙여줌.
 						UIStatValue.text = PlayerPrefs.GetFloat (buttonCName + "_currentCValue").ToString () + ".0%";	

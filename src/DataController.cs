@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
@@ -660,9 +661,10 @@ public class DataController : MonoBehaviour
 		float Power_Relics3 = RelicsPowerP3 * Power_Base;
 		float Power_Skin = SkinPowerP * Power_Base;
 		float PowerValue_All = Power_Base + Power_Level + Power_CraftSkill + Power_Item +Power_Relics1 + Power_Relics2 + Power_Relics3 + Power_Skin;
-		string PowerValue = PowerValue_All.ToString ();
+		string PowerValue = PowerValue_All.ToString ("F9", CultureInfo.InvariantCulture);
 		string[] Pmp = new string[2];
-		// Cuts at the decimal point to truncate. This assumes ToString uses '.' as the separator.
+		// Cuts at the decimal point to truncate. Fixed-point invariant text has the '.' and every
+		// whole digit at any size and in any locale.
 		Pmp = PowerValue.Split (new char[] {'.' });
 		Power = long.Parse(Pmp[0]);
 
@@ -676,7 +678,7 @@ public class DataController : MonoBehaviour
 		float Deffence_Relics3 = RelicsDeffecnceP3 * Deffence_Base;
 		float Deffence_Skin = SkinDeffecnceP * Deffence_Base;
 		float DeffenceValue_All = Deffence_Base + Deffence_Level + Deffence_CraftSkill + Deffence_Item +Deffence_Relics1 + Deffence_Relics2 + Deffence_Relics3 + Deffence_Skin;
-		string DeffenceValue = DeffenceValue_All.ToString ();
+		string DeffenceValue = DeffenceValue_All.ToString ("F9", CultureInfo.InvariantCulture);
 		string[] Dmp = new string[2];
 		Dmp = DeffenceValue.Split (new char[] {'.' });
 		Deffence = long.Parse(Dmp[0]);
@@ -693,7 +695,7 @@ public class DataController : MonoBehaviour
 		float HealthPoint_Relics3 = RelicsHealthP3 * HealthPoint_Base;
 		float HealthPoint_Skin = SkinHealthP * HealthPoint_Base;
 		float HealthPointValue_All = HealthPoint_Base + HealthPoint_Level + HealthPoint_CraftSkill + HealthPoint_Item +HealthPoint_Relics1 + HealthPoint_Relics2 + HealthPoint_Relics3 + HealthPoint_Skin;
-		string HealthPointValue = HealthPointValue_All.ToString ();
+		string HealthPointValue = HealthPointValue_All.ToString ("F9", CultureInfo.InvariantCulture);
 		string[] Hmp = new string[2];
 		Hmp = HealthPointValue.Split (new char[] {'.' });
 		// Health has a flat floor of 40, and critical power below has 150.
@@ -726,7 +728,7 @@ public class DataController : MonoBehaviour
 		float CriticalPower_Relics3 = RelicsCriticalPowerP3;
 		float CriticalPower_Skin = SkinCriticalPowerP;
 		float CriticalPowerValue_All = CriticalPower_Base + CriticalPower_Item + CriticalPower_Relics1 + CriticalPower_Relics2 + CriticalPower_Relics3 + CriticalPower_Skin;
-		string CriticalPowerValue = CriticalPowerValue_All.ToString ();
+		string CriticalPowerValue = CriticalPowerValue_All.ToString ("F9", CultureInfo.InvariantCulture);
 		string[] CPmp = new string[2];
 		CPmp = CriticalPowerValue.Split (new char[] {'.' });
 		CriticalPower = 150 + long.Parse(CPmp[0]);
@@ -739,7 +741,7 @@ public class DataController : MonoBehaviour
 		float CriticalPercent_Relics3 = RelicsCriticalPercentP3;
 		float CriticalPercent_Skin = SkinCriticalPercentP;
 		float CriticalPercentValue_All = CriticalPercent_Base + CriticalPercent_Item + CriticalPercent_Relics1 + CriticalPercent_Relics2 + CriticalPercent_Relics3+ CriticalPercent_Skin;
-		string CriticalPercentValue = CriticalPercentValue_All.ToString ();
+		string CriticalPercentValue = CriticalPercentValue_All.ToString (CultureInfo.InvariantCulture);
 		string[] CPemp = new string[2];
 		CPemp = CriticalPercentValue.Split (new char[] {'.' });
 		CriticalPercent = CriticalPercentValue_All;
@@ -762,7 +764,7 @@ public class DataController : MonoBehaviour
 		float Move_Relics3 = RelicsMovingP3;
 		float Move_Skin = SkinMovingP;
 		float MoveValue_All = Move_Base + Move_Item + Move_Relics1 + Move_Relics2 + Move_Relics3 + Move_Skin;
-		string MoveValue = MoveValue_All.ToString();
+		string MoveValue = MoveValue_All.ToString(CultureInfo.InvariantCulture);
 		string[] Mmp = new string[2];
 		Mmp = MoveValue.Split(new char[] {'.'});
 

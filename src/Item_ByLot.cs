@@ -1983,7 +1983,9 @@ public class Item_ByLot : MonoBehaviour
         DataController.Instance.RelicsMovingP3 = 0;
 
         // Rebuilds the remaining slots. Their keys are rewritten with the same values, and
-        // FinalValueSetting is called for each armour or weapon restored.
+        // FinalValueSetting is called for each armour or weapon restored, and once more here so
+        // the zeroed values count even when none is left.
         FirstCal();
+        DataController.Instance.FinalValueSetting(false);
     }
 }

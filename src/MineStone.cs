@@ -97,6 +97,8 @@ public class MineStone : MonoBehaviour, IPointerDownHandler
                 }
             }
 
+            // Stays null when all thirty coins are flying, so no coin is moved or sent twice.
+            ddt = null;
             for (int i = 0; i < 30; i++)
             {
                 if (Goods[i].activeSelf == false)
@@ -180,9 +182,12 @@ public class MineStone : MonoBehaviour, IPointerDownHandler
                 if (hit.collider.CompareTag("MinePad"))
                         {
                     tmpGO.transform.GetComponent<RectTransform>().localPosition = new Vector3(Mathf.Lerp(0, AdjectScreenSiveToRectTransform.ModiScreenWidth, clickedX), Mathf.Lerp(0, 1280, clickedY), 0);
-                    tmpGO2.transform.GetComponent<RectTransform>().localPosition = new Vector3(Mathf.Lerp(0, AdjectScreenSiveToRectTransform.ModiScreenWidth, clickedX), Mathf.Lerp(0, 1280, clickedY), 0);
+                    if (ddt != null)
+                    {
+                        tmpGO2.transform.GetComponent<RectTransform>().localPosition = new Vector3(Mathf.Lerp(0, AdjectScreenSiveToRectTransform.ModiScreenWidth, clickedX), Mathf.Lerp(0, 1280, clickedY), 0);
 
-                    StartCoroutine(SG_Goodss(ddt));
+                        StartCoroutine(SG_Goodss(ddt));
+                    }
 
                 }
             }

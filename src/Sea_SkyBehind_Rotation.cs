@@ -36,7 +36,7 @@ public class Sea_SkyBehind_Rotation : MonoBehaviour
 
 	private void OnDisable()
 	{
-		base.StopCoroutine(this.SkyMove());
+		base.StopAllCoroutines();
 		this.ONS = 0;
 	}
 

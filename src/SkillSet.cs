@@ -39,9 +39,9 @@ public class SkillSet : MonoBehaviour
     private void Awake()
     {
         player = GameObject.FindWithTag("Player");
-        if (!PlayerPrefs.HasKey(SkillName + "_Level"))
+        if (!PlayerPrefs.HasKey(gameObject.name + "_Level"))
         {
-            PlayerPrefs.SetInt(SkillName + "_Level", 1);
+            PlayerPrefs.SetInt(gameObject.name + "_Level", 1);
         }
 
         // The nesting means each slot needs its own threshold: Q at level 5, W at 10, E at 15 and
@@ -105,6 +105,8 @@ public class SkillSet : MonoBehaviour
         SkillName = gameObject.name;
 
         SkillNewSetting();
+        // A skill already open at load has its cooldown running, so a level-up opens it no more.
+        OpenCheck = SkillAble;
 
     }
 
@@ -175,10 +177,11 @@ public class SkillSet : MonoBehaviour
 
     /// <summary>
     /// Sets this skill's cooldown length and starts the fill coroutines. It only does this once the
-    /// skill is available.
+    /// skill is available. The outline loop of the last cooldown is stopped first.
     /// </summary>
     private void SkillNewSetting()
     {
+        StopAllCoroutines();
         switch (SkillName)
         {
             case "SkillButton_R":
@@ -246,8 +249,8 @@ public class SkillSet : MonoBehaviour
         StartCoroutine(CoSkill_R(DelayTime));
     }
     /// <summary>
-    /// This only mirrors the timer and never stops by itself; it keeps re-scheduling while the
-    /// object lives.
+    /// This only mirrors the timer and never stops by itself; it keeps re-scheduling until the next
+    /// SkillNewSetting stops it.
     /// </summary>
     IEnumerator CoSkill_R_Outline(float x)
     {

@@ -259,7 +259,8 @@ public class SkillUpButton : MonoBehaviour
                     PlayerPrefs.SetString(buttonSName + "_currentSCost", ((PlayerPrefs.GetInt(buttonSName + "_buttonSLevel") + (int)(PlayerPrefs.GetInt(buttonSName + "_buttonSLevel") * PlayerPrefs.GetInt(buttonSName + "_buttonSLevel") * 0.02f))).ToString());
                     break;
             }
-            // The skill point count is set to 1, not decremented.
+            // The setter ignores the value and recounts the points from the saved levels, so the
+            // level raised above uses up one point.
             DataController.Instance.RemainSkillPoint = 1;
             RemainSkillLevel.text = DataController.Instance.RemainSkillPoint.ToString();
             UILevelDisplay.text = PlayerPrefs.GetInt(buttonSName + "_buttonSLevel").ToString();

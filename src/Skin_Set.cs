@@ -29,8 +29,7 @@ public class Skin_Set : MonoBehaviour
     static float skinPower;
     public delegate void Sellected_FrameHandler();
     /// <summary>
-    /// A static event. Every instance subscribes in Awake and none unsubscribes, so a destroyed
-    /// instance stays on the list.
+    /// A static event. Every instance subscribes in Awake and unsubscribes when destroyed.
     /// </summary>
     public static event Sellected_FrameHandler HDSellect;
     public long[] RPcost;
@@ -83,6 +82,8 @@ public class Skin_Set : MonoBehaviour
         SG[2] = SkinSet[2].transform.GetChild(1).GetComponent<SkeletonGraphic>();
         SG[3] = SkinSet[3].transform.GetChild(1).GetComponent<SkeletonGraphic>();
         SG[4] = SkinSet[4].transform.GetChild(1).GetComponent<SkeletonGraphic>();
+        // The static total outlives a scene, so it is counted again from the owned skins.
+        skinPower = 0f;
 
         if(PlayerPrefs.GetInt("Basic") == 1 && SkinSet[0].name == "UI_Darius_Skin_Basic")
         {
@@ -99,8 +100,6 @@ public class Skin_Set : MonoBehaviour
             Riot_icon[1].SetActive(false);
 
             buyed[1] = true;
-            // Assigned rather than added, because it is the first bonus. Without it, a static
-            // value left from an earlier load could carry over.
             skinPower = 0.1f;
         }
         if(PlayerPrefs.GetInt("DunkMaster") == 1 && SkinSet[2].name == "UI_Darius_Skin_DunkMaster")
@@ -197,6 +196,10 @@ public class Skin_Set : MonoBehaviour
                 break;
             }
         }
+    }
+    void OnDestroy()
+    {
+        HDSellect -= Sellect;
     }
     /// <summary>
     /// Runs in Start, after every Awake has finished adding up the skin bonus, to hand the total to

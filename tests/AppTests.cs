@@ -83,6 +83,37 @@ public class AppTests
         Assert.Equal("Image/UI/Button_MenuButtonUnsellected", Look("Menu_Item"));
     }
 
+    // Main loaded again, as the sign-in loads it: the old scene's tabs, weapon slots, ranks and
+    // skin cards are gone from the shared events, and the owned skins count once.
+    [Fact]
+    public void AReloadedMainSceneSelectsAndCountsAsTheFirst()
+    {
+        Game.Start("Main", () =>
+        {
+            PlayerPrefs.SetString("WeaponButton (2)Unlocked", "0");
+            PlayerPrefs.SetString("Skin", "Basic");
+            PlayerPrefs.SetInt("Basic", 1);
+            PlayerPrefs.SetInt("Lord", 1);
+        });
+        Game.Get<Button_ImageChange>("UI_Canvas/Menu_Battle(AI)").button_Clicked();
+        Game.Run(0.3f);
+        UnityEngine.SceneManagement.SceneManager.LoadScene("Main");
+        Game.Run(0.4f);
+        Assert.Equal(0.3f, Game.Data.SkinPowerP, 4);
+        Game.Get<Button_ImageChange>("UI_Canvas/Menu_Battle(AI)").button_Clicked();
+        Engine.Frame();
+        Assert.Equal("Image/UI/Button_MenuButtonUnsellected", Look("Menu_Stat"));
+        var weapon2 = Game.Get<Button_WeaponUsing>("UI_Canvas/WeaponPanel/WeaponButton (2)/WeaponUsing");
+        weapon2.button_Clicked();
+        Assert.Equal(("Use", "Garen's Weapon"), (weapon2.GetComponentInChildren<Text>().text, Game.Get<Text>("UI_Canvas/WeaponName").text));
+        Game.Get<BattleButton>("UI_Canvas/TurretBattleSellet/UI_Tier_Bronze_3").TierSellected();
+        Assert.True(Game.Obj("UI_Canvas/TurretBattleSellet/UI_Tier_Bronze_3/Part2").activeSelf);
+        var skins = Game.Get<Skin_Set>("UI_Canvas/Skin_Set");
+        skins.ClickToPerchase("UI_Darius_Skin_Lord");
+        Assert.Equal((false, true), (skins.Sellected_Frame[0].activeSelf, skins.Sellected_Frame[3].activeSelf));
+        Assert.Equal(0, Game.Errors);
+    }
+
     [Fact]
     public void SpeedStageJumpAndSounds()
     {

@@ -136,5 +136,9 @@ public class BattleTests
         Assert.Equal(7, Game.Data.Power);
         Assert.Equal(40 + 109, Game.Data.HealthPoint);
         Assert.Equal(46 + 103, Game.Data.NowHP);
+        // Past a billion the whole number still counts: 1e9 x 2.51.
+        Game.Data.ItemPowerV = 1e9f;
+        Game.Data.FinalValueSetting(false);
+        Assert.InRange(Game.Data.Power, 2_500_000_000, 2_520_000_000);
     }
 }

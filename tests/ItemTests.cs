@@ -73,6 +73,25 @@ public class ItemTests
         }
     }
 
+    // The only armour drawn over by Sheen or an accessory takes its defence away with it.
+    [Fact]
+    public void ADrawOverTheOnlyArmourTakesItsStatsAway()
+    {
+        Game.Start("Main", () =>
+        {
+            PlayerPrefs.SetInt("Item_Slot_1", 1);
+            PlayerPrefs.SetInt("Item_Slot_1_Tier", 2);
+            PlayerPrefs.SetString("rp", "100000");
+        });
+        long bare = Game.Data.Deffence;
+        Game.Run(0.3f);
+        Assert.True(Game.Data.Deffence > bare);
+        for (int i = 0; i < 100 && PlayerPrefs.GetInt("Item_Slot_1") != 14 && PlayerPrefs.GetInt("Item_Slot_1") <= 20; i++)
+            Draw(1, "Rp");
+        Assert.True(PlayerPrefs.GetInt("Item_Slot_1") == 14 || PlayerPrefs.GetInt("Item_Slot_1") > 20);
+        Assert.Equal(bare, Game.Data.Deffence);
+    }
+
     [Fact]
     public void DeadMansPlateArmsEveryThirdStepInBattle()
     {

@@ -40,6 +40,24 @@ public class SkillTests
         Assert.Equal(1f, cool.fillAmount);
     }
 
+    // Q ready at load, then a level-up and a tap: one cooldown at its full length, one outline loop.
+    [Fact]
+    public void ACooldownRunsOnceAfterALevelUpAndATap()
+    {
+        StartAtLevel(5);
+        var q = Button("Q");
+        Game.RunUntil(() => q.Skilluse, 6f);
+        Game.Data.nowExp = 1000;
+        Assert.Equal(6, Game.Data.Level);
+        Game.Run(0.5f);
+        Assert.Equal(1f, Game.Get<UnityEngine.UI.Image>("UI_Canvas/SkillButton_Q/Frame/Cool").fillAmount);
+        q.SkillUseActive();
+        float tapped = Time.time;
+        Game.RunUntil(() => q.Skilluse, 6f);
+        Assert.True(Time.time - tapped > 4.8f);
+        Assert.Single(Engine.Coroutines, c => c.owner == q);
+    }
+
     [Fact]
     public void AutoOrAnotherSkillBlocksTheTap()
     {

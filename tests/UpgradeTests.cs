@@ -81,6 +81,8 @@ public class UpgradeTests
 
         Game.Start("Main", () => { PlayerPrefs.SetInt("Char_Move_buttonCLevel", 100); PlayerPrefs.SetString("Char_Move_currentCCost", "2100"); PlayerPrefs.SetString("bp", "100000"); });
         var move = Game.Get<CharStatUpButton>("UI_Canvas/StatPanel/Char_Move");
+        // A maxed stat still shows and counts its value after a load.
+        Assert.Equal(("5.0%", "2100", 7f), (move.UIStatValue.text, move.CostText.text, Game.Data.Move));
         move.StatUpButton();
         Assert.Equal(("100", 100000L), (move.UIStatLevel.text, Game.Data.bp));
     }

@@ -200,6 +200,8 @@ namespace UnityEngine
             {
                 foreach (var mb in go.components.OfType<MonoBehaviour>())
                     if (go.activeInHierarchy && mb.awoken && mb.enabled) Call(mb, "OnDisable", NoArg);
+                foreach (var mb in go.components.OfType<MonoBehaviour>())
+                    if (mb.awoken) Call(mb, "OnDestroy", NoArg);
                 go.destroyed = true;
                 foreach (var c in go.components) c.destroyed = true;
             }

@@ -15,6 +15,11 @@ namespace UnityEngine
         public string name;
 
         internal static bool IsAlive(Object o) => !(o is null) && !o.destroyed;
+        // What the engine throws when a destroyed object is still used.
+        internal void Alive()
+        {
+            if (destroyed) throw new MissingReferenceException("The object of type '" + GetType().Name + "' has been destroyed but you are still trying to access it.");
+        }
         public static implicit operator bool(Object o) => IsAlive(o);
         public static bool operator ==(Object a, Object b)
         {
@@ -66,6 +71,7 @@ namespace UnityEngine
 
         public void SetActive(bool value)
         {
+            Alive();
             if (active == value) return;
             var before = Engine.Subtree(this).Where(g => g.activeInHierarchy).ToList();
             active = value;

@@ -95,6 +95,11 @@ namespace UnityEngine
         public static Object Load(string path, Type systemTypeInstance) => new Sprite { name = path };
     }
 
+    public class MissingReferenceException : Exception
+    {
+        public MissingReferenceException(string message) : base(message) { }
+    }
+
     public static class Debug
     {
         public static void Log(object message) => Engine.Log(Convert.ToString(message, System.Globalization.CultureInfo.InvariantCulture), false);

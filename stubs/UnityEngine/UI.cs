@@ -9,7 +9,8 @@ namespace UnityEngine.UI
 {
     public class Graphic : Behaviour
     {
-        public Color color = Color.white;
+        Color tint = Color.white;
+        public Color color { get => tint; set { Alive(); tint = value; } }
     }
 
     public class Text : Graphic
