@@ -177,6 +177,7 @@ public static partial class Scenes
         player.DariusBarrier85L_Sterak = Hidden(Obj("DariusBarrier85L_Sterak"));
         player.IM_DariusBarrier85L_Sterak = Bar("IM_DariusBarrier85L_Sterak", ui);
         player.BarrierValueH_Sterak = Label("BarrierValueH_Sterak", ui);
+        player.BarrierValueL_Sterak = Label("BarrierValueL_Sterak", ui);
         player.Solari_CoolImage = Off(Picture("Solari_CoolImage", ui));
         player.Solari_OutlineImage = Picture("Solari_OutlineImage", ui);
         player.Sterak_CoolImage = Off(Picture("Sterak_CoolImage", ui));

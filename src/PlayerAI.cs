@@ -739,12 +739,12 @@ public class PlayerAI : MonoBehaviour
                 {
                     Damaged_Display((long)(x - x * DataController.Instance.DeffencePer));
                     nowBarrier -= (long)(x - x * DataController.Instance.DeffencePer);
-                    BarrierValueH_Sterak.text = nowBarrier.ToString();
+                    BarrierValueL_Sterak.text = nowBarrier.ToString();
                     // The bar spans from current HP ratio (empty shield) to HP ratio + 0.75 (full
                     // shield); e.g. HP 20% with half shield shows 0.575.
                     IM_DariusBarrier85L_Sterak.value = Mathf.Lerp((float)DataController.Instance.NowHP / (float)DataController.Instance.HealthPoint, (0.75f + ((float)DataController.Instance.NowHP / (float)DataController.Instance.HealthPoint)), (float)(nowBarrier) / (float)(DataController.Instance.Barrier));
                 }
-                else if (nowBarrier <= 0)
+                if (nowBarrier <= 0)
                 {
                     gameObject.transform.GetChild(3).GetComponent<BoxCollider>().enabled = false;
                     withdrawDamage = 0;
@@ -1010,14 +1010,13 @@ public class PlayerAI : MonoBehaviour
         if (Alive == false)
             DataController.Instance.FinalValueSetting(true);
 
-        // Chasing is started before Alive is set, but it runs to its first loop check at once
-        // while Alive is false, so after a death the hero does not move until something else calls
-        // Chasing.
-        StartCoroutine(Chasing());
+        // Chasing is started after InRange is cleared and Alive is set, because it runs to its
+        // first loop check at once and would otherwise end there.
         InRange = false;
         this.gameObject.SendMessage("RunMotion");
         this.gameObject.GetComponent<BoxCollider>().enabled = true;
         Alive = true;
+        StartCoroutine(Chasing());
     }
 
     public void RoundResetToTurret()
@@ -1025,11 +1024,11 @@ public class PlayerAI : MonoBehaviour
         this.gameObject.transform.localPosition = FirstPos;
         DataController.Instance.FinalValueSetting(true);
 
-        StartCoroutine(Chasing());
         InRange = false;
         this.gameObject.SendMessage("RunMotion");
         this.gameObject.GetComponent<BoxCollider>().enabled = true;
         Alive = true;
+        StartCoroutine(Chasing());
     }
     #region Set_ACC_SFX
     /// <summary>
@@ -1188,7 +1187,8 @@ public class PlayerAI : MonoBehaviour
     }
 
     /// <summary>
-    /// Unlike co_blue this has no bluecheck exit; after deactivation it stops at the final wait.
+    /// Like co_blue it waits while the stacks are full and goes on after; after deactivation it
+    /// stops at the final check.
     /// </summary>
     IEnumerator co_blue_ountline()
     {
@@ -1205,8 +1205,11 @@ public class PlayerAI : MonoBehaviour
             StartCoroutine(co_blue_ountline());
             yield break;
         }
-        else
+        else if (bluecheck == true)
+        {
             yield return new WaitUntil(() => bluestack < 3);
+            StartCoroutine(co_blue_ountline());
+        }
     }
 
     /// <summary>

@@ -169,6 +169,20 @@ public class ItemTests
         Assert.True(hero.Sterak_CoolImage.enabled);
         hero.Damaged(hp * 10);
         Assert.False(hero.DariusBarrier85H_Sterak.activeSelf || hero.DariusBarrier85L_Sterak.activeSelf);
+
+        // Below a quarter of HP the low bar shows the shield; the hit that drains it breaks it.
+        Equip(6);
+        hero = Game.Get<PlayerAI>("Player");
+        hero.Damaged((long)(hp * 0.4f));
+        Game.Run(0.3f);
+        Game.Data.NowHP = hp / 10;
+        hero.Damaged(1);
+        Assert.True(hero.DariusBarrier85L_Sterak.activeSelf);
+        hero.Damaged(hp * 10);
+        Assert.False(hero.DariusBarrier85L_Sterak.activeSelf);
+        Assert.Equal(hp / 10, Game.Data.NowHP);
+        hero.Damaged(hp / 20);
+        Assert.True(Game.Data.NowHP < hp / 10);
     }
 
     [Fact]
