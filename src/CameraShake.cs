@@ -12,12 +12,14 @@ public class CameraShake : MonoBehaviour
     public float duration = 1;
 
     /// <summary>
-    /// Records the resting position first. Calling again mid-shake records the shaken position as
-    /// the new rest point.
+    /// Records the resting position first. Calling again mid-shake keeps that rest point and
+    /// starts the shake over.
     /// </summary>
     public void ShakeThis()
     {
-        v3 = transform.position;
+        if (timer == 0) v3 = transform.position;
+        StopAllCoroutines();
+        timer = 0;
         StartCoroutine(Shake(X_amount, Y_amount, duration));
     }
 
@@ -41,7 +43,7 @@ public class CameraShake : MonoBehaviour
             yield break;
         }
         transform.position = v3;
-        // The shared timer resets only here, when the shake ends.
+        // The timer resets here, when the shake ends, and in ShakeThis.
         timer = 0;
     }
 }

@@ -29,8 +29,9 @@ public class HPBarController : MonoBehaviour
         if (x <= 0)
         {
             x = 0;
-            HPSlider.value = 1;
-            HPSlider_Late.value = 1;
+            tx.text = x.ToString();
+            HPSlider.value = 0;
+            HPSlider_Late.value = 0;
         }
         else
         {          
@@ -85,6 +86,6 @@ public class HPBarController : MonoBehaviour
     }
     public void MaxHpChange(long x)
     {
-        MaxHp = DataController.Instance.HealthPoint;
+        MaxHp = x;
     }
 }

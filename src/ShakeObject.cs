@@ -21,6 +21,8 @@ public class ShakeObject : MonoBehaviour
 
     public void ShakeThis()
 	{
+		StopAllCoroutines();
+		timer = 0;
 		StartCoroutine(Shake(X_amount, Y_amount, duration));
 	}
 
@@ -37,14 +39,14 @@ public class ShakeObject : MonoBehaviour
 			transform.localPosition = new Vector2 (x, y) + (Vector2)originPos;
 			yield return new WaitForSeconds (0.05f);
 			// Each step starts a new coroutine instead of looping. It passes the field duration,
-			// not _duration. A second ShakeThis during a shake adds to the same timer and ends
-			// both sooner.
+			// not _duration. A second ShakeThis during a shake stops this chain and starts the
+			// shake over.
 			StartCoroutine(Shake(X_amount, Y_amount, duration));
 		} 
 		else
 		{
 			transform.localPosition = originPos;
-			// The timer is reset only here, so the next shake starts from zero.
+			// The timer is reset here and in ShakeThis, so the next shake starts from zero.
 			timer = 0;
 		}
 	}

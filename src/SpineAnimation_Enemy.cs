@@ -56,6 +56,7 @@ public class SpineAnimation_Enemy : MonoBehaviour
     {
         if (ThisAniEnemyAI.alive)
         {
+            StopAllCoroutines();
             attackDelay = false;
             Skel_This.state.AddAnimation(0, "Run", true, 0.7f);
         }
@@ -85,7 +86,7 @@ public class SpineAnimation_Enemy : MonoBehaviour
 
     IEnumerator CoAttackMotion()
     {
-        // Loops swing after swing until RunMotion clears attackDelay or the enemy dies.
+        // Loops swing after swing until RunMotion stops it or the enemy dies.
         while (attackDelay == false && ThisAniEnemyAI.alive)
         {
             attackDelay = true;

@@ -56,6 +56,8 @@ public class BattleTests
         Game.Start("Main", () => PlayerPrefs.SetInt("Stage", 30));
         var hero = Game.Get<PlayerAI>("Player");
         Game.RunUntil(() => !hero.Alive, 60);
+        var bar = Game.Get<HPBarController>("UI_Canvas/Player_HPBar");
+        Assert.Equal((0f, 0f, "0"), (bar.HPSlider.value, bar.HPSlider_Late.value, bar.tx.text));
         Assert.True(Game.Obj("UI_Canvas/TouchBlock_Ingame").activeSelf);
         Assert.Equal(Char_State.Dead, PlayerAI.State);
         Game.Run(3f);
@@ -64,6 +66,19 @@ public class BattleTests
         Assert.Equal(Game.Data.HealthPoint, Game.Data.NowHP);
         Assert.Equal(0, Game.Manager.RoundNumber);
         Assert.True(Game.Obj("Enemy1").activeSelf);
+    }
+
+    [Fact]
+    public void ARoundResetAfterADeathSetsTheHeroChasingAgain()
+    {
+        Game.Start();
+        var hero = Game.Get<PlayerAI>("Player");
+        Game.Run(0.5f);
+        hero.Alive = false;
+        Engine.Frame();
+        hero.RoundReset();
+        Game.Run(1f);
+        Assert.True(hero.transform.position.x > 0.5f);
     }
 
     [Fact]
