@@ -120,6 +120,7 @@ public class EnemyAI : MonoBehaviour {
     public GameObject SparkEffect_Ani;
     public GameObject CoinEffect_Ani;
     Vector3 FirstPos_BloodEffect;
+    Vector3 FirstPos_SparkEffect;
     Vector3 FirstPos_CoinEffect;
 
     void Awake() {
@@ -131,6 +132,7 @@ public class EnemyAI : MonoBehaviour {
         // at the child indexes read here.
         Sa = transform.GetChild(0).gameObject.GetComponent<SkeletonAnimation>();
         FirstPos_BloodEffect = BloodEffect_Ani.transform.position;
+        FirstPos_SparkEffect = SparkEffect_Ani.transform.position;
         FirstPos_CoinEffect = CoinEffect_Ani.transform.position;
         // Stored so StateUpdate can put the enemy back at its spawn point.
         FirstPos = new Vector3(this.gameObject.transform.localPosition.x, this.gameObject.transform.localPosition.y, this.gameObject.transform.localPosition.z);
@@ -234,10 +236,11 @@ public class EnemyAI : MonoBehaviour {
         }
     }
     /// <summary>
-    /// Hits no higher than defence show 0 and change nothing, and do not start bleeding.
+    /// Hits no higher than defence show 0 and change nothing, and do not start bleeding, unless
+    /// DeffenceIgnore was set.
     /// </summary>
     public void Damaged(long x) {
-        if (Df < x) {
+        if (Df < x || DeffecnIN) {
             SparkEffect();
             BloodEffect();
             blooding_ = true;
@@ -286,10 +289,9 @@ public class EnemyAI : MonoBehaviour {
         
     }
     public void Serrated_Dirk_Damaged() {
-        // The display value is read after Hp has already dropped, so it shows 5% of the new Hp:
-        // from 1000 Hp, 50 is taken and 47 is shown.
-        Hp -= (long)(Hp * 0.05f);
+        // The display value is read before Hp drops, so it shows the amount taken, e.g. 50 of 1000.
         Damaged_Display((long)(Hp * 0.05f));
+        Hp -= (long)(Hp * 0.05f);
         if (Hp <= 0) {
             Hp = 0;
             Hp_Bar.SendMessage("ActiveHPChange", Hp);
@@ -581,9 +583,11 @@ public class EnemyAI : MonoBehaviour {
         }
     }
 
+    IEnumerator bloodEffect;
     private void BloodEffect() {
-        StopCoroutine(AnimationBloodEffect());
-        StartCoroutine(AnimationBloodEffect()); //스파인 Play
+        if (bloodEffect != null) StopCoroutine(bloodEffect);
+        bloodEffect = AnimationBloodEffect();
+        StartCoroutine(bloodEffect); //스파인 Play
     }
     
     public void SparkEffect() {
@@ -613,7 +617,7 @@ public class EnemyAI : MonoBehaviour {
         SparkEffect_Ani.transform.position = this.gameObject.transform.position + new Vector3(UnityEngine.Random.Range(-0.1f, 0.1f), UnityEngine.Random.Range(-0.1f, 0.1f));
         SparkEffect_Ani.transform.rotation = Quaternion.AngleAxis(UnityEngine.Random.Range(-20f, -80f), Vector3.forward);
         yield return new WaitForSpineAnimationComplete(track);
-        BloodEffect_Ani.transform.position = FirstPos_BloodEffect;
+        SparkEffect_Ani.transform.position = FirstPos_SparkEffect;
     }
     IEnumerator AnimationCoinEffect() {
         int rd = UnityEngine.Random.Range(1, 3);

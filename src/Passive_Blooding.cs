@@ -126,7 +126,7 @@ public class Passive_Blooding : MonoBehaviour
         if (preventmanyCoroutine == false)
         {
             StartCoroutine(PassiveAct());
-            StartCoroutine(PassiveImagechasingCamera());
+            StartCoroutine(PassiveImagechasingCamera(preRN));
             preventmanyCoroutine = true;
         }
 
@@ -167,11 +167,12 @@ public class Passive_Blooding : MonoBehaviour
     }
 
     /// <summary>
-    /// Turns the five images toward the camera every 0.1 s, and stops on the same round change.
+    /// Turns the five images toward the camera every 0.1 s, and stops on the same round change,
+    /// checked against the round it started in, since PassiveAct records the new one.
     /// </summary>
-    IEnumerator PassiveImagechasingCamera()
+    IEnumerator PassiveImagechasingCamera(int rn)
     {
-        if (preRN == Manager.Instance.RoundNumber)
+        if (rn == Manager.Instance.RoundNumber)
         {
             for (int i = 0; i < 5; i++)
             {
@@ -179,9 +180,9 @@ public class Passive_Blooding : MonoBehaviour
             }
         }
         yield return new WaitForSeconds(0.1f);
-        if (preRN == Manager.Instance.RoundNumber)
+        if (rn == Manager.Instance.RoundNumber)
         {
-            StartCoroutine(PassiveImagechasingCamera());
+            StartCoroutine(PassiveImagechasingCamera(rn));
         }
         else
         {

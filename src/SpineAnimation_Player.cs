@@ -70,8 +70,8 @@ public class SpineAnimation_Player : MonoBehaviour
 
                 string[] str = new string[2];
                 str[0] = trackEntry.animation.name;
-                // The string is built before the roll, so it carries the flag from before this
-                // hit; a crit rolled here reaches only later events.
+                // The string carries the flag from before this hit; a crit rolled here is written
+                // into it before it is sent.
                 str[1] = critical.ToString();
 
                 if (cri> criPercent)
@@ -81,6 +81,7 @@ public class SpineAnimation_Player : MonoBehaviour
                 else
                 {
                     critical = true;
+                    str[1] = critical.ToString();
                     gameObject.SendMessage("AttackEventSkill", str);
                 }
             }

@@ -50,6 +50,7 @@ public class TurretAI : MonoBehaviour {
     public GameObject CoinEffect_Ani;
     SkeletonAnimation BEA, SEA, CEA1, CEA2;
     Vector3 FirstPos_BloodEffect;
+    Vector3 FirstPos_SparkEffect;
     Vector3 FirstPos_CoinEffect;
 
     private void Awake()
@@ -61,6 +62,7 @@ public class TurretAI : MonoBehaviour {
 
         Sa = this.transform.GetChild(0).GetComponent<SkeletonAnimation>();
         FirstPos_BloodEffect = BloodEffect_Ani.transform.position;
+        FirstPos_SparkEffect = SparkEffect_Ani.transform.position;
         FirstPos_CoinEffect = CoinEffect_Ani.transform.position;
         FirstPos = new Vector3(gameObject.transform.localPosition.x, gameObject.transform.localPosition.y, gameObject.transform.localPosition.z);         //초기 위치값
         D_Display = TextSet.gameObject.transform.GetComponentsInChildren<TextMesh>();
@@ -119,13 +121,14 @@ public class TurretAI : MonoBehaviour {
     }
 
     /// <summary>
-    /// Hits at or below defence deal nothing and show a zero. A hit above it starts bleeding, even
-    /// when the turret is already dead, because the alive check only guards the health change.
+    /// Hits at or below defence deal nothing and show a zero, unless DeffenceIgnore was set. A hit
+    /// that counts starts bleeding, even when the turret is already dead, because the alive check
+    /// only guards the health change.
     /// </summary>
     public void Damaged(long x)
     {
         
-        if (Df < x)
+        if (Df < x || DeffecnIN)
         {
             Audio_SFX.Instance.PlaySound("Stone_Hit");
 
@@ -188,13 +191,13 @@ public class TurretAI : MonoBehaviour {
 
     }
     /// <summary>
-    /// Takes 5% of current health, truncated. The display recomputes 5% from the already reduced
-    /// value, so the shown number is slightly smaller: from 10000 it removes 500 but shows 475.
+    /// Takes 5% of current health, truncated. The display reads 5% before health drops, so it
+    /// shows the amount taken: from 10000 it removes and shows 500.
     /// </summary>
     public void Serrated_Dirk_Damaged()
     {
-        Hp = Hp - (long)(Hp * 0.05f);
         Damaged_Display((long)(Hp * 0.05f));
+        Hp = Hp - (long)(Hp * 0.05f);
         Hp_Bar.SendMessage("ActiveHPChange", Hp);
     }
 
@@ -479,10 +482,12 @@ public class TurretAI : MonoBehaviour {
         StopCoroutine(AnimationCoinEffect2());
         StartCoroutine(AnimationCoinEffect2());
     }
+    IEnumerator bloodEffect;
     void BloodEffect()
     {
-        StopCoroutine(AnimationBloodEffect());
-        StartCoroutine(AnimationBloodEffect());
+        if (bloodEffect != null) StopCoroutine(bloodEffect);
+        bloodEffect = AnimationBloodEffect();
+        StartCoroutine(bloodEffect);
     }
     public void SparkEffect()
     {
@@ -501,7 +506,7 @@ public class TurretAI : MonoBehaviour {
         SparkEffect_Ani.transform.position = this.gameObject.transform.position + new Vector3(Random.Range(-0.1f, 0.1f), Random.Range(-0.1f, 0.1f));
         SparkEffect_Ani.transform.rotation = Quaternion.AngleAxis(Random.Range(-20f, -80f), Vector3.forward);
         yield return new WaitForSpineAnimationComplete(track);
-        BloodEffect_Ani.transform.position = FirstPos_BloodEffect;
+        SparkEffect_Ani.transform.position = FirstPos_SparkEffect;
     }
     IEnumerator AnimationCoinEffect()
     {

@@ -98,6 +98,12 @@ public class SkillTests
         Assert.Equal(hp - (r + (long)(r * 2 * 0.2f)) - bleed, Enemy1.Hp);
         Game.Run(0.4f);
         Assert.False(Game.Obj("Player/FrontAttackBox").activeSelf);
+        // Even a defence above the hit is skipped.
+        Enemy1.Df = r * 10;
+        hp = Enemy1.Hp;
+        Passive_Blooding.passiveStack = 2;
+        HitEnemy1("SkillR", "False");
+        Assert.Equal(hp - (r + (long)(r * 2 * 0.2f)), Enemy1.Hp);
     }
 
     [Fact]
@@ -112,6 +118,21 @@ public class SkillTests
         Assert.Equal(hp - (crit - 1) - (long)PlayerPrefs.GetFloat("SkillUpgrader_P_currentSDamage"), Enemy1.Hp);
         Assert.Equal(1, Passive_Blooding.passiveStack);
         Assert.True(Game.Obj("Passive_Blooding/PassivePForenemy").activeSelf);
+    }
+
+    [Fact]
+    public void ACritRolledOnTheSkillsHitCountsForThatHit()
+    {
+        StartAtLevel(10);
+        Game.RunUntil(() => PlayerAI.InRange, 10);
+        Enemy1.Df = 1;
+        Game.Data.CriticalPercent = 100;
+        long hp = Enemy1.Hp;
+        Game.Obj("Player").SendMessage("Skill_W");
+        Game.RunUntil(() => Enemy1.Hp < hp, 1f);
+        long w = long.Parse(PlayerPrefs.GetString("SkillUpgrader_W_currentSDamage"));
+        long crit = (long)(w + w * Game.Data.CriticalPower * 0.01f);
+        Assert.Equal(hp - (crit - 1) - Passive_Blooding.passiveStack * (long)PlayerPrefs.GetFloat("SkillUpgrader_P_currentSDamage"), Enemy1.Hp);
     }
 
     [Fact]
@@ -151,5 +172,10 @@ public class SkillTests
         Game.Run(0.1f);
         Assert.Equal(0, Passive_Blooding.passiveStack);
         Assert.False(Game.Obj("Passive_Blooding/PassivePForenemy").activeSelf);
+        // The marks no longer turn toward the camera.
+        var mark = passive.bloodImage[0].transform;
+        mark.rotation = Quaternion.identity;
+        Game.Run(0.3f);
+        Assert.Equal(Vector3.zero, mark.eulerAngles);
     }
 }
