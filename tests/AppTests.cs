@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// Jobs 1, 2 and 18: sign-in and connectivity, menu tabs, game speed, stage jump, sounds, helpers.
+// Sign-in and connectivity, menu tabs, game speed, stage jump, sounds, helpers.
 public class AppTests
 {
     static string State => Game.Get<GooglePlayService>("GooglePlayService").stateText.text;

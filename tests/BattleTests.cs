@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Jobs 3 to 6: auto battle, experience and level-up, currencies, stats summary.
+// Auto battle, experience and level-up, currencies, stats summary.
 public class BattleTests
 {
     static bool[] Markers() =>

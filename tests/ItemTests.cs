@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Job 12: the item draw into three slots; job 13: the items' effects in battle.
+// The item draw into three slots, and the items' effects in battle.
 public class ItemTests
 {
     static Item_ByLot Items => Game.Get<Item_ByLot>("UI_Canvas/Item_ByLot");

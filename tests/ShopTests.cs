@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.EventSystems;
 using Xunit;
 
-// Jobs 15 to 17: the skin shop, mining, the floating reward box and the ads.
+// The skin shop, mining, the floating reward box and the ads.
 public class ShopTests
 {
     static Skin_Set Skins => Game.Get<Skin_Set>("UI_Canvas/Skin_Set");

@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Job 11: skills in battle through SkillSet, PlayerAI, AttackBox and Passive_Blooding.
+// Skills in battle through SkillSet, PlayerAI, AttackBox and Passive_Blooding.
 public class SkillTests
 {
     static SkillSet Button(string key) => Game.Get<SkillSet>("UI_Canvas/SkillButton_" + key);

@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// Job 14: the turret battle for a rank.
+// The turret battle for a rank.
 public class TurretTests
 {
     static BattleButton Rank(string name) => Game.Get<BattleButton>("UI_Canvas/TurretBattleSellet/" + name);

@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// Jobs 7 to 10: weapons and the weapon choice, defence rows, character stats, skill upgrades.
+// Weapons and the weapon choice, defence rows, character stats, skill upgrades.
 public class UpgradeTests
 {
     static PowerUpButton Weapon(int k) => Game.Get<PowerUpButton>($"UI_Canvas/WeaponPanel/WeaponButton ({k})");
