@@ -6,7 +6,7 @@ public class Sea_SkyFront_Rotation : MonoBehaviour
 {
 	private void OnEnable()
 	{
-		base.StartCoroutine(this.SkyMove());
+		StartCoroutine(SkyMove());
 	}
 
 	/// <summary>
@@ -14,30 +14,29 @@ public class Sea_SkyFront_Rotation : MonoBehaviour
 	/// </summary>
 	public void GameoverBG()
 	{
-		this.ONS = 0;
+		ONS = 0;
 	}
 
 	private IEnumerator SkyMove()
 	{
-		this.ONS = 1;
-		while (this.ONS == 1)
+		ONS = 1;
+		while (ONS == 1)
 		{
 			// The layer drifts left 0.4 units per second. Past -0.8 it snaps back to x = 1, so
 			// each loop covers 1.8 units.
-			base.gameObject.transform.Translate(new Vector3(-0.4f * Time.deltaTime, 0f, 0f));
-			if (base.gameObject.transform.localPosition.x < -0.8f)
+			transform.Translate(new Vector3(-0.4f * Time.deltaTime, 0f, 0f));
+			if (transform.localPosition.x < -0.8f)
 			{
-				base.gameObject.transform.localPosition = new Vector3(1f, 2.825f, 5f);
+				transform.localPosition = new Vector3(1f, 2.825f, 5f);
 			}
 			yield return null;
 		}
-		yield break;
 	}
 
 	private void OnDisable()
 	{
-		base.StopAllCoroutines();
-		this.ONS = 0;
+		StopAllCoroutines();
+		ONS = 0;
 	}
 
 	private int ONS;
