@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 
 public class Audio_BGM : MonoBehaviour
@@ -11,15 +10,15 @@ public class Audio_BGM : MonoBehaviour
 	{
 		get
 		{
-			if (Audio_BGM.instance == null)
+			if (instance == null)
 			{
-				Audio_BGM.instance = UnityEngine.Object.FindObjectOfType<Audio_BGM>();
-				if (Audio_BGM.instance == null)
+				instance = FindObjectOfType<Audio_BGM>();
+				if (instance == null)
 				{
-					Audio_BGM.instance = new GameObject("Audio_BGM").AddComponent<Audio_BGM>();
+					instance = new GameObject("Audio_BGM").AddComponent<Audio_BGM>();
 				}
 			}
-			return Audio_BGM.instance;
+			return instance;
 		}
 	}
 
@@ -28,7 +27,7 @@ public class Audio_BGM : MonoBehaviour
 	/// </summary>
 	public void PlaySound(string SoundName)
 	{
-		base.gameObject.transform.Find(SoundName).GetComponent<AudioSource>().Play();
+		transform.Find(SoundName).GetComponent<AudioSource>().Play();
 	}
 
 	private static Audio_BGM instance;

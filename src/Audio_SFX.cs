@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 
 public class Audio_SFX : MonoBehaviour
@@ -11,15 +10,15 @@ public class Audio_SFX : MonoBehaviour
 	{
 		get
 		{
-			if (Audio_SFX.instance == null)
+			if (instance == null)
 			{
-				Audio_SFX.instance = UnityEngine.Object.FindObjectOfType<Audio_SFX>();
-				if (Audio_SFX.instance == null)
+				instance = FindObjectOfType<Audio_SFX>();
+				if (instance == null)
 				{
-					Audio_SFX.instance = new GameObject("Audio_SFX").AddComponent<Audio_SFX>();
+					instance = new GameObject("Audio_SFX").AddComponent<Audio_SFX>();
 				}
 			}
-			return Audio_SFX.instance;
+			return instance;
 		}
 	}
 
@@ -28,7 +27,7 @@ public class Audio_SFX : MonoBehaviour
 	/// </summary>
 	public void PlaySound(string SoundName)
 	{
-		base.gameObject.transform.Find(SoundName).GetComponent<AudioSource>().Play();
+		transform.Find(SoundName).GetComponent<AudioSource>().Play();
 	}
 
 	private static Audio_SFX instance;

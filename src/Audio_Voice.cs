@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 
 public class Audio_Voice : MonoBehaviour
@@ -11,15 +10,15 @@ public class Audio_Voice : MonoBehaviour
 	{
 		get
 		{
-			if (Audio_Voice.instance == null)
+			if (instance == null)
 			{
-				Audio_Voice.instance = UnityEngine.Object.FindObjectOfType<Audio_Voice>();
-				if (Audio_Voice.instance == null)
+				instance = FindObjectOfType<Audio_Voice>();
+				if (instance == null)
 				{
-					Audio_Voice.instance = new GameObject("Audio_Voice").AddComponent<Audio_Voice>();
+					instance = new GameObject("Audio_Voice").AddComponent<Audio_Voice>();
 				}
 			}
-			return Audio_Voice.instance;
+			return instance;
 		}
 	}
 
@@ -28,7 +27,7 @@ public class Audio_Voice : MonoBehaviour
 	/// </summary>
 	public void PlaySound(string SoundName)
 	{
-		base.gameObject.transform.Find(SoundName).GetComponent<AudioSource>().Play();
+		transform.Find(SoundName).GetComponent<AudioSource>().Play();
 	}
 
 	private static Audio_Voice instance;
