@@ -1,4 +1,3 @@
-using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
@@ -15,7 +14,7 @@ public class AttackBox : MonoBehaviour
 	/// </summary>
 	private void OnTriggerEnter(Collider col)
 	{
-		if (this.skillname == "R")
+		if (skillname == "R")
 		{
 			if (col.tag == "EnemyCol")
 			{
@@ -24,37 +23,37 @@ public class AttackBox : MonoBehaviour
 				// back.
 				col.transform.parent.GetComponent<Rigidbody>().AddForce(new Vector3(3f, 8f, 0f), ForceMode.Impulse);
 				col.transform.parent.SendMessage("DeffenceIgnore");
-				col.transform.parent.SendMessage("Damaged", this.damage);
+				col.transform.parent.SendMessage("Damaged", damage);
 				col.transform.parent.GetChild(0).SendMessage("ShakeThis");
-				this.ti_z = 0f;
-				base.StartCoroutine(this.CameraShake());
+				ti_z = 0f;
+				StartCoroutine(CameraShake());
 			}
 			else if (col.tag == "Turret")
 			{
 				col.transform.SendMessage("SparkEffect");
 				col.transform.SendMessage("DeffenceIgnore");
-				col.transform.SendMessage("Damaged", this.damage);
+				col.transform.SendMessage("Damaged", damage);
 				col.transform.GetChild(0).SendMessage("ShakeThis");
-				this.ti_z = 0f;
-				base.StartCoroutine(this.CameraShake());
+				ti_z = 0f;
+				StartCoroutine(CameraShake());
 			}
 		}
-		else if (this.skillname == "W")
+		else if (skillname == "W")
 		{
 			if (col.tag == "EnemyCol")
 			{
 				// Range with int arguments excludes the upper bound, so this picks 1, 2 or 3, one
 				// for each voice clip.
-				int num = UnityEngine.Random.Range(1, 4);
-				if (num == 1)
+				int voice = UnityEngine.Random.Range(1, 4);
+				if (voice == 1)
 				{
 					Audio_Voice.Instance.PlaySound("Skill_W1");
 				}
-				else if (num == 2)
+				else if (voice == 2)
 				{
 					Audio_Voice.Instance.PlaySound("Skill_W2");
 				}
-				else if (num == 3)
+				else if (voice == 3)
 				{
 					Audio_Voice.Instance.PlaySound("Skill_W3");
 				}
@@ -62,57 +61,57 @@ public class AttackBox : MonoBehaviour
 				col.transform.parent.SendMessage("SparkEffect");
 				col.transform.parent.GetComponent<Rigidbody>().AddForce(new Vector3(5f, 2f, 0f), ForceMode.Impulse);
 				// Stackup runs before PassiveActive, so the passive sees this hit's stack.
-				this.passiveBlood.SendMessage("Stackup");
-				this.passiveBlood.SendMessage("PassiveActive", col.gameObject);
-				col.transform.parent.SendMessage("Damaged", this.damage);
+				passiveBlood.SendMessage("Stackup");
+				passiveBlood.SendMessage("PassiveActive", col.gameObject);
+				col.transform.parent.SendMessage("Damaged", damage);
 				col.transform.parent.GetChild(0).SendMessage("ShakeThis");
 			}
 			else if (col.tag == "Turret")
 			{
-				int num2 = UnityEngine.Random.Range(1, 4);
-				if (num2 == 1)
+				int voice = UnityEngine.Random.Range(1, 4);
+				if (voice == 1)
 				{
 					Audio_Voice.Instance.PlaySound("Skill_W1");
 				}
-				else if (num2 == 2)
+				else if (voice == 2)
 				{
 					Audio_Voice.Instance.PlaySound("Skill_W2");
 				}
-				else if (num2 == 3)
+				else if (voice == 3)
 				{
 					Audio_Voice.Instance.PlaySound("Skill_W3");
 				}
 				Audio_SFX.Instance.PlaySound("SkillW_Hit");
 				col.transform.SendMessage("SparkEffect");
-				this.passiveBlood.SendMessage("Stackup");
-				this.passiveBlood.SendMessage("PassiveActive", col.gameObject);
-				col.transform.SendMessage("Damaged", this.damage);
+				passiveBlood.SendMessage("Stackup");
+				passiveBlood.SendMessage("PassiveActive", col.gameObject);
+				col.transform.SendMessage("Damaged", damage);
 				col.transform.GetChild(0).SendMessage("ShakeThis");
 			}
 		}
-		else if (this.skillname == "Q")
+		else if (skillname == "Q")
 		{
 			if (col.tag == "EnemyCol")
 			{
 				Audio_SFX.Instance.PlaySound("SkillQ_Hit");
 				col.transform.parent.SendMessage("SparkEffect");
 				col.transform.parent.GetComponent<Rigidbody>().AddForce(new Vector3(4f, 4f, 0f), ForceMode.Impulse);
-				this.passiveBlood.SendMessage("Stackup");
-				this.passiveBlood.SendMessage("PassiveActive", col.gameObject);
-				col.transform.parent.SendMessage("Damaged", this.damage);
+				passiveBlood.SendMessage("Stackup");
+				passiveBlood.SendMessage("PassiveActive", col.gameObject);
+				col.transform.parent.SendMessage("Damaged", damage);
 				col.transform.parent.GetChild(0).SendMessage("ShakeThis");
 			}
 			else if (col.tag == "Turret")
 			{
 				Audio_SFX.Instance.PlaySound("SkillQ_Hit");
 				col.transform.SendMessage("SparkEffect");
-				this.passiveBlood.SendMessage("Stackup");
-				this.passiveBlood.SendMessage("PassiveActive", col.gameObject);
-				col.transform.SendMessage("Damaged", this.damage);
+				passiveBlood.SendMessage("Stackup");
+				passiveBlood.SendMessage("PassiveActive", col.gameObject);
+				col.transform.SendMessage("Damaged", damage);
 				col.transform.GetChild(0).SendMessage("ShakeThis");
 			}
 		}
-		else if (this.skillname == "E")
+		else if (skillname == "E")
 		{
 			if (col.tag == "EnemyCol")
 			{
@@ -136,18 +135,17 @@ public class AttackBox : MonoBehaviour
 	/// </summary>
 	private IEnumerator CameraShake()
 	{
-		if (this.ti_z <= this.duration)
+		if (ti_z <= duration)
 		{
-			this.camera.SendMessage("ShakeThis");
+			camera.SendMessage("ShakeThis");
 		}
 		else
 		{
 			yield break;
 		}
 		yield return new WaitForSeconds(0.05f);
-		this.ti_z += 0.05f;
-		base.StartCoroutine(this.CameraShake());
-		yield break;
+		ti_z += 0.05f;
+		StartCoroutine(CameraShake());
 	}
 
 	/// <summary>
@@ -158,21 +156,21 @@ public class AttackBox : MonoBehaviour
 	{
 		if (x[0] == 3L)
 		{
-			this.skillname = "Q";
+			skillname = "Q";
 		}
 		else if (x[0] == 2L)
 		{
-			this.skillname = "W";
+			skillname = "W";
 		}
 		else if (x[0] == 1L)
 		{
-			this.skillname = "R";
+			skillname = "R";
 		}
 		else if (x[0] == 4L)
 		{
-			this.skillname = "E";
+			skillname = "E";
 		}
-		this.damage = x[1];
+		damage = x[1];
 	}
 
 	/// <summary>
@@ -181,7 +179,7 @@ public class AttackBox : MonoBehaviour
 	/// </summary>
 	private void OnDisable()
 	{
-		this.damage = 0L;
+		damage = 0L;
 	}
 
 	public GameObject camera;
