@@ -6,8 +6,7 @@ public class By_lot_button : MonoBehaviour
 
     public void By_lot_Rp()
     {
-        // Sends the parent's name to the grandparent, where some component is expected to handle
-        // RP_Bylot_Button. SendMessage logs an error if no receiver exists.
+        // Sends the slot's name (the parent's) to Item_ByLot on the grandparent.
         gameObject.transform.parent.parent.SendMessage
             ("RP_Bylot_Button", gameObject.transform.parent.name);
     }

@@ -10,9 +10,7 @@ public class Stagejump : MonoBehaviour
     /// </summary>
     public void StageJump()
     {
-        string x = this.gameObject.name;
-        int y = int.Parse(x); 
-        PlayerPrefs.SetInt("Stage",y);
+        PlayerPrefs.SetInt("Stage", int.Parse(gameObject.name));
         // Logs the Manager's stage, not the value just saved.
         Debug.Log(Manager.Instance.Stage);
     }
