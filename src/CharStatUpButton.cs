@@ -121,10 +121,10 @@ public class CharStatUpButton : MonoBehaviour {
 				Cvalue			=	PlayerPrefs.GetFloat (buttonCName + "_currentCValue");
 				CostText.text		=	PlayerPrefs.GetString (buttonCName + "_currentCCost");
 				
-				string value1 = PlayerPrefs.GetFloat (buttonCName + "_currentCValue").ToString (CultureInfo.InvariantCulture);
-				string[] split1 = value1.Split ('.');
+				string value = PlayerPrefs.GetFloat (buttonCName + "_currentCValue").ToString (CultureInfo.InvariantCulture);
+				string[] split = value.Split ('.');
 				
-				if (split1.Length > 1)
+				if (split.Length > 1)
 				{
 					UIStatValue.text = PlayerPrefs.GetFloat (buttonCName + "_currentCValue").ToString ("N2") + "%";	
 				}
@@ -236,10 +236,10 @@ public class CharStatUpButton : MonoBehaviour {
 					Cvalue			=	PlayerPrefs.GetFloat (buttonCName + "_currentCValue");
 					CostText.text	=	PlayerPrefs.GetString (buttonCName + "_currentCCost");
 					
-					string value1 = PlayerPrefs.GetFloat (buttonCName + "_currentCValue").ToString (CultureInfo.InvariantCulture);
-					string[] split1 = value1.Split ('.');
+					string value = PlayerPrefs.GetFloat (buttonCName + "_currentCValue").ToString (CultureInfo.InvariantCulture);
+					string[] split = value.Split ('.');
 					
-					if (split1.Length > 1)
+					if (split.Length > 1)
 					{
 						UIStatValue.text = PlayerPrefs.GetFloat (buttonCName + "_currentCValue").ToString ("N2") + "%";	
 					}

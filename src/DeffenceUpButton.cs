@@ -36,9 +36,9 @@ public class DeffenceUpButton : MonoBehaviour {
 		// 13.
 		PlayerPrefs.SetInt (buttonDName + "_currentDCost", 13 +(int)(0.5f * PlayerPrefs.GetInt (buttonDName + "_buttonDLevel") * MC * WC * (CC * 0.8f)));
 		UILevelDisplay.text = PlayerPrefs.GetInt (buttonDName + "_buttonDLevel").ToString ();
-		UIDeffenceDisplay.text = DataController.Instance.UIGoldDisplay (PlayerPrefs.GetInt (buttonDName + "_currentDDeffence")).ToString ();
-		UIHealthPointDisplay.text = DataController.Instance.UIGoldDisplay (PlayerPrefs.GetInt (buttonDName + "_currentDHealth")).ToString ();
-		CostDisplay.text = DataController.Instance.UIGoldDisplay (PlayerPrefs.GetInt (buttonDName + "_currentDCost")).ToString ();
+		UIDeffenceDisplay.text = DataController.Instance.UIGoldDisplay (PlayerPrefs.GetInt (buttonDName + "_currentDDeffence"));
+		UIHealthPointDisplay.text = DataController.Instance.UIGoldDisplay (PlayerPrefs.GetInt (buttonDName + "_currentDHealth"));
+		CostDisplay.text = DataController.Instance.UIGoldDisplay (PlayerPrefs.GetInt (buttonDName + "_currentDCost"));
 		ADeffence = PlayerPrefs.GetInt (buttonDName + "_currentDDeffence");
 		AHealth = PlayerPrefs.GetInt (buttonDName + "_currentDHealth");
 	}
@@ -56,9 +56,9 @@ public class DeffenceUpButton : MonoBehaviour {
 			PlayerPrefs.SetInt (buttonDName + "_currentDHealth", (int)(1 + PlayerPrefs.GetInt (buttonDName + "_buttonDLevel") + PlayerPrefs.GetInt (buttonDName + "_buttonDLevel") * 0.02f * PlayerPrefs.GetInt (buttonDName + "_buttonDLevel") * MC * (CC * 0.8f)));
 			PlayerPrefs.SetInt (buttonDName + "_currentDCost", 13 +(int)(0.5f * PlayerPrefs.GetInt (buttonDName + "_buttonDLevel") * MC * WC * (CC * 0.8f)));
 			UILevelDisplay.text = PlayerPrefs.GetInt (buttonDName + "_buttonDLevel").ToString ();
-			UIDeffenceDisplay.text = DataController.Instance.UIGoldDisplay (PlayerPrefs.GetInt (buttonDName + "_currentDDeffence")).ToString ();
-			UIHealthPointDisplay.text = DataController.Instance.UIGoldDisplay (PlayerPrefs.GetInt (buttonDName + "_currentDHealth")).ToString ();
-			CostDisplay.text = DataController.Instance.UIGoldDisplay (PlayerPrefs.GetInt (buttonDName + "_currentDCost")).ToString ();
+			UIDeffenceDisplay.text = DataController.Instance.UIGoldDisplay (PlayerPrefs.GetInt (buttonDName + "_currentDDeffence"));
+			UIHealthPointDisplay.text = DataController.Instance.UIGoldDisplay (PlayerPrefs.GetInt (buttonDName + "_currentDHealth"));
+			CostDisplay.text = DataController.Instance.UIGoldDisplay (PlayerPrefs.GetInt (buttonDName + "_currentDCost"));
 			ADeffence = PlayerPrefs.GetInt (buttonDName + "_currentDDeffence");
 			AHealth = PlayerPrefs.GetInt (buttonDName + "_currentDHealth");
 			// false keeps current damage while the maximum HP changes.

@@ -21,7 +21,7 @@ public class ExpBarController : MonoBehaviour
         NowExp = x;
         // Fraction filled, for example 30/120 = 0.25. If MaxExp is still 0, the division gives
         // infinity or NaN.
-        NowPercent = (float)NowExp / (float)MaxExp;
+        NowPercent = (float)NowExp / MaxExp;
         ExpSlider.value = NowPercent;
     }
 

@@ -38,8 +38,8 @@ public class HPBarController : MonoBehaviour
             PrePercent = NowPercent;        
             NowHp = x;
             tx.text = x.ToString();          
-            // The float casts avoid integer division. 250 of 1000 gives 0.25, not 0.
-            NowPercent = (float)NowHp / (float)MaxHp;        
+            // The float cast avoids integer division. 250 of 1000 gives 0.25, not 0.
+            NowPercent = (float)NowHp / MaxHp;        
             HPSlider.value = NowPercent;
 
             // startCo keeps only one trailing chain running. Later hits only move HPSlider, and

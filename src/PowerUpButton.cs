@@ -82,15 +82,13 @@ public class PowerUpButton : MonoBehaviour
             PlayerPrefs.SetInt(buttonWName + "_buttonWLevel", 1);
         }
 
-        int temp = PlayerPrefs.GetInt(buttonWName + "_buttonWLevel");
-
         // Power = 3 + (int)(level^2 * 0.2 * MC). For ObjectNumber 2 at level 1 this is 3 +
         // (int)0.8 = 3, and at level 3 it is 3 + (int)7.2 = 10.
         PlayerPrefs.SetString(buttonWName + "_currentWPower", (3 + (int)(PlayerPrefs.GetInt(buttonWName + "_buttonWLevel") * 0.2f * PlayerPrefs.GetInt(buttonWName + "_buttonWLevel") * MC)).ToString());
 
         // Cost = (long)(CC + level^3 * WC). For ObjectNumber 2 at level 1 this is (long)(2400 +
         // 2.4) = 2402.
-        PlayerPrefs.SetString(buttonWName + "_currentWCost", ((long)(CC + (float)PlayerPrefs.GetInt(buttonWName + "_buttonWLevel") * (float)PlayerPrefs.GetInt(buttonWName + "_buttonWLevel") * PlayerPrefs.GetInt(buttonWName + "_buttonWLevel") * WC)).ToString());
+        PlayerPrefs.SetString(buttonWName + "_currentWCost", ((long)(CC + (float)PlayerPrefs.GetInt(buttonWName + "_buttonWLevel") * PlayerPrefs.GetInt(buttonWName + "_buttonWLevel") * PlayerPrefs.GetInt(buttonWName + "_buttonWLevel") * WC)).ToString());
 
 
 
@@ -131,8 +129,7 @@ public class PowerUpButton : MonoBehaviour
     }
     private void Start()
     {
-        // This runs in Start, after every button's Awake has set its WPower, so the total sees all
-        // of them.
+        // The returned total is discarded, so this call has no effect.
         DataController.Instance.WeaponTotalValue();
     }
 
@@ -156,7 +153,7 @@ public class PowerUpButton : MonoBehaviour
 
                 PlayerPrefs.SetString(buttonWName + "_currentWPower", (3 + (int)(PlayerPrefs.GetInt(buttonWName + "_buttonWLevel") * 0.2f * PlayerPrefs.GetInt(buttonWName + "_buttonWLevel") * MC)).ToString());
 
-                PlayerPrefs.SetString(buttonWName + "_currentWCost", ((long)(CC + (float)PlayerPrefs.GetInt(buttonWName + "_buttonWLevel") * (float)PlayerPrefs.GetInt(buttonWName + "_buttonWLevel") * PlayerPrefs.GetInt(buttonWName + "_buttonWLevel") * WC)).ToString());
+                PlayerPrefs.SetString(buttonWName + "_currentWCost", ((long)(CC + (float)PlayerPrefs.GetInt(buttonWName + "_buttonWLevel") * PlayerPrefs.GetInt(buttonWName + "_buttonWLevel") * PlayerPrefs.GetInt(buttonWName + "_buttonWLevel") * WC)).ToString());
 
                 UIPowerDisplay.text = PlayerPrefs.GetString(buttonWName + "_currentWPower");
                 LevelPowerDisplay.text = PlayerPrefs.GetInt(buttonWName + "_buttonWLevel").ToString();
