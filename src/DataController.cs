@@ -360,7 +360,7 @@ public class DataController : MonoBehaviour
 		do
 		{
 			// Loop counts one digit fewer than the number has. The increment after it makes up the
-			// difference. Values 0 to 9 give 1.
+			// difference. Values 0 to 9 also run it once, so they end at 2.
 			keta += 1 ;
 			count /= 10;
 		}

@@ -146,7 +146,7 @@ public class SkillUpButton : MonoBehaviour
         {
             UIDamageDisplay.text = DataController.Instance.UIGoldDisplay(long.Parse(PlayerPrefs.GetString(buttonSName + "_currentSDamage")));
         }
-        // At the cap the cost key still holds the value from the last level below 20.
+        // At the cap the cost key still holds what the last purchase stored, computed for level 20.
         CostDisplay.text = DataController.Instance.UIGoldDisplay(long.Parse(PlayerPrefs.GetString(buttonSName + "_currentSCost")));
         RemainSkillLevel.text = DataController.Instance.RemainSkillPoint.ToString();
     }
