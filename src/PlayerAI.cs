@@ -303,7 +303,7 @@ public class PlayerAI : MonoBehaviour
         // clamped to max HP, but the popup shows the unclamped amount.
         if (DataController.Instance.NowHP != DataController.Instance.HealthPoint)
         {
-            DataController.Instance.NowHP = (long)Mathf.Clamp((float)(DataController.Instance.NowHP + (long)(baseDamage * rate)), 0f, (float)DataController.Instance.HealthPoint);
+            DataController.Instance.NowHP = (long)Mathf.Clamp(DataController.Instance.NowHP + (long)(baseDamage * rate), 0f, DataController.Instance.HealthPoint);
             Damaged_DisplayToWarmogs_Armor((long)(baseDamage * rate));
             Hp_Bar.SendMessage("ActiveHPChange", DataController.Instance.NowHP);
         }
@@ -600,7 +600,7 @@ public class PlayerAI : MonoBehaviour
             // Regen is 0.5% of current HP, not max HP, so it is slower at low HP and gives 0 once
             // 0.005 × HP < 1. The popup value is taken after the heal, so it can differ from the
             // amount added.
-            DataController.Instance.NowHP = (long)Mathf.Clamp(DataController.Instance.NowHP + (long)(DataController.Instance.NowHP * 0.005f), 0, (long)DataController.Instance.HealthPoint);
+            DataController.Instance.NowHP = (long)Mathf.Clamp(DataController.Instance.NowHP + (long)(DataController.Instance.NowHP * 0.005f), 0, DataController.Instance.HealthPoint);
             Damaged_DisplayToWarmogs_Armor((long)(DataController.Instance.NowHP * 0.005f));
             Hp_Bar.SendMessage("ActiveHPChange", DataController.Instance.NowHP);
         }
@@ -617,7 +617,7 @@ public class PlayerAI : MonoBehaviour
             if (DataController.Instance.NowHP != DataController.Instance.HealthPoint)
             {
                 Audio_SFX.Instance.PlaySound("Item_GreenActive");
-                DataController.Instance.NowHP = (long)Mathf.Clamp(DataController.Instance.NowHP + (long)(DataController.Instance.NowHP * 0.02f), 0, (long)DataController.Instance.HealthPoint);
+                DataController.Instance.NowHP = (long)Mathf.Clamp(DataController.Instance.NowHP + (long)(DataController.Instance.NowHP * 0.02f), 0, DataController.Instance.HealthPoint);
                 Damaged_DisplayToWarmogs_Armor((long)(DataController.Instance.NowHP * 0.02f));
                 Hp_Bar.SendMessage("ActiveHPChange", DataController.Instance.NowHP);
             }
@@ -627,7 +627,7 @@ public class PlayerAI : MonoBehaviour
             if (DataController.Instance.NowHP != DataController.Instance.HealthPoint)
             {
                 Audio_SFX.Instance.PlaySound("Item_GreenActive");
-                DataController.Instance.NowHP = (long)Mathf.Clamp(DataController.Instance.NowHP + (long)(DataController.Instance.NowHP * 0.04f), 0, (long)DataController.Instance.HealthPoint);
+                DataController.Instance.NowHP = (long)Mathf.Clamp(DataController.Instance.NowHP + (long)(DataController.Instance.NowHP * 0.04f), 0, DataController.Instance.HealthPoint);
                 Damaged_DisplayToWarmogs_Armor((long)(DataController.Instance.NowHP * 0.04f));
                 Hp_Bar.SendMessage("ActiveHPChange", DataController.Instance.NowHP);
             }
@@ -637,7 +637,7 @@ public class PlayerAI : MonoBehaviour
             if (DataController.Instance.NowHP != DataController.Instance.HealthPoint)
             {
                 Audio_SFX.Instance.PlaySound("Item_GreenActive");
-                DataController.Instance.NowHP = (long)Mathf.Clamp(DataController.Instance.NowHP + (long)(DataController.Instance.NowHP * 0.08f), 0, (long)DataController.Instance.HealthPoint);
+                DataController.Instance.NowHP = (long)Mathf.Clamp(DataController.Instance.NowHP + (long)(DataController.Instance.NowHP * 0.08f), 0, DataController.Instance.HealthPoint);
                 Damaged_DisplayToWarmogs_Armor((long)(DataController.Instance.NowHP * 0.08f));
                 Hp_Bar.SendMessage("ActiveHPChange", DataController.Instance.NowHP);
             }
@@ -647,7 +647,7 @@ public class PlayerAI : MonoBehaviour
             if (DataController.Instance.NowHP != DataController.Instance.HealthPoint)
             {
                 Audio_SFX.Instance.PlaySound("Item_GreenActive");
-                DataController.Instance.NowHP = (long)Mathf.Clamp(DataController.Instance.NowHP + (long)(DataController.Instance.NowHP * 0.1f), 0, (long)DataController.Instance.HealthPoint);
+                DataController.Instance.NowHP = (long)Mathf.Clamp(DataController.Instance.NowHP + (long)(DataController.Instance.NowHP * 0.1f), 0, DataController.Instance.HealthPoint);
                 Damaged_DisplayToWarmogs_Armor((long)(DataController.Instance.NowHP * 0.1f));
                 Hp_Bar.SendMessage("ActiveHPChange", DataController.Instance.NowHP);
             }
@@ -671,7 +671,7 @@ public class PlayerAI : MonoBehaviour
             // Sterak has two displays split at 25% HP, the high bar (fill by shield ratio) and the
             // low bar (lerp over HP). Both give a shield of 75% max HP and subtract mitigated
             // damage, x × (1 − DeffencePer).
-            if (SterakCool == false && sterakisOn == true && solariisOn == false && ((float)DataController.Instance.NowHP / (float)DataController.Instance.HealthPoint) >= 0.25f)
+            if (SterakCool == false && sterakisOn == true && solariisOn == false && ((float)DataController.Instance.NowHP / DataController.Instance.HealthPoint) >= 0.25f)
             {
                 if (!Sterak_CoolImage.enabled)
                     Sterak_CoolImage.enabled = true;
@@ -696,7 +696,7 @@ public class PlayerAI : MonoBehaviour
                     Damaged_Display((long)(x - x * DataController.Instance.DeffencePer));
                     nowBarrier -= (long)(x - x * DataController.Instance.DeffencePer);
                     BarrierValueH_Sterak.text = nowBarrier.ToString();
-                    IM_DariusBarrier85H_Sterak.value = (float)nowBarrier / ((float)DataController.Instance.Barrier);
+                    IM_DariusBarrier85H_Sterak.value = (float)nowBarrier / DataController.Instance.Barrier;
                 }
                 // On break the remaining overflow damage is not carried into HP: breakbarrier
                 // makes this hit skip the HP subtraction below.
@@ -720,7 +720,7 @@ public class PlayerAI : MonoBehaviour
                     DataController.Instance.Barrier = 0;
                 }
             }
-            else if (SterakCool == false && sterakisOn == true && solariisOn == false && ((float)DataController.Instance.NowHP / (float)DataController.Instance.HealthPoint) < 0.25f)
+            else if (SterakCool == false && sterakisOn == true && solariisOn == false && ((float)DataController.Instance.NowHP / DataController.Instance.HealthPoint) < 0.25f)
             {
                 if (!DariusBarrier85L_Sterak.activeSelf)
                 {
@@ -742,7 +742,7 @@ public class PlayerAI : MonoBehaviour
                     BarrierValueL_Sterak.text = nowBarrier.ToString();
                     // The bar spans from current HP ratio (empty shield) to HP ratio + 0.75 (full
                     // shield); e.g. HP 20% with half shield shows 0.575.
-                    IM_DariusBarrier85L_Sterak.value = Mathf.Lerp((float)DataController.Instance.NowHP / (float)DataController.Instance.HealthPoint, (0.75f + ((float)DataController.Instance.NowHP / (float)DataController.Instance.HealthPoint)), (float)(nowBarrier) / (float)(DataController.Instance.Barrier));
+                    IM_DariusBarrier85L_Sterak.value = Mathf.Lerp((float)DataController.Instance.NowHP / DataController.Instance.HealthPoint, (0.75f + ((float)DataController.Instance.NowHP / DataController.Instance.HealthPoint)), (float)nowBarrier / DataController.Instance.Barrier);
                 }
                 if (nowBarrier <= 0)
                 {
@@ -773,7 +773,7 @@ public class PlayerAI : MonoBehaviour
         {
             // Solari triggers at or below 30% HP unless Sterak is on, with a shield of 25% max HP.
             // Since it is tested after Sterak, a Sterak break on this hit does not block it.
-            if (SolariCool == false && sterakisOn == false && ((float)DataController.Instance.NowHP / (float)DataController.Instance.HealthPoint) <= 0.3f)
+            if (SolariCool == false && sterakisOn == false && ((float)DataController.Instance.NowHP / DataController.Instance.HealthPoint) <= 0.3f)
             {
                 Audio_SFX.Instance.PlaySound("Item_Solari");
                 solariisOn = true;
@@ -798,7 +798,7 @@ public class PlayerAI : MonoBehaviour
                     Damaged_Display((long)(x - x * DataController.Instance.DeffencePer));
                     nowBarrier -= (long)(x - x * DataController.Instance.DeffencePer);
                     BarrierValueL_Solari.text = nowBarrier.ToString();
-                    IM_DariusBarrier85L_Solari.value = Mathf.Lerp((float)DataController.Instance.NowHP / (float)DataController.Instance.HealthPoint, (0.25f + ((float)DataController.Instance.NowHP / (float)DataController.Instance.HealthPoint)), (float)(nowBarrier) / (float)(DataController.Instance.Barrier));
+                    IM_DariusBarrier85L_Solari.value = Mathf.Lerp((float)DataController.Instance.NowHP / DataController.Instance.HealthPoint, (0.25f + ((float)DataController.Instance.NowHP / DataController.Instance.HealthPoint)), (float)nowBarrier / DataController.Instance.Barrier);
                 }
                 if (nowBarrier <= 0)
                 {
