@@ -8,7 +8,7 @@ using UnityEngine.UI;
 
 /// <summary>
 /// Enemy behaviour for one of five fixed slots named Enemy1 to Enemy5; Enemy5 is scaled up and
-/// gives triple rewards.
+/// gives triple exp and a tripled gold bonus.
 /// </summary>
 public class EnemyAI : MonoBehaviour {
 
@@ -518,23 +518,23 @@ public class EnemyAI : MonoBehaviour {
     public void Skill_E_Debuff() {
         preNum = Manager.Instance.RoundNumber;
         SkillImageGO.SetActive(true);
-        long Debuff = Df;
+        long originalDf = Df;
         // float.Parse throws if the stored string is missing or not a number.
         Df = (long)(Df - ((Df * 0.01f) * float.Parse(PlayerPrefs.GetString("SkillUpgrader_E_currentSDamage"))));
-        StartCoroutine(co_Skill_E_Debuff(Debuff));
+        StartCoroutine(co_Skill_E_Debuff(originalDf));
         StartCoroutine(co_Skill_E_Debuff_OutLine());
     }
     /// <summary>
     /// Adds 0.2 every 0.2 seconds, so the fill reaches 1 after about 25 ticks.
     /// </summary>
-    IEnumerator co_Skill_E_Debuff(long Debuff) {
+    IEnumerator co_Skill_E_Debuff(long originalDf) {
         if (preNum == Manager.Instance.RoundNumber) {
             ti_e += 0.2f;
             float fillRatio = ti_e / SkillTime;
             SkillImageE.fillAmount = fillRatio;
             if (ti_e > SkillTime) {
                 ti_e = 0;
-                Df = Debuff;
+                Df = originalDf;
                 SkillImageGO.SetActive(false);
                 yield break;
             }
@@ -542,18 +542,18 @@ public class EnemyAI : MonoBehaviour {
         else {
             if (ti_e > SkillTime) {
                 ti_e = 0;
-                Df = Debuff;
+                Df = originalDf;
                 SkillImageGO.SetActive(false);
                 yield break;
             }
         }
         yield return new WaitForSeconds(0.2f);
         if (preNum == Manager.Instance.RoundNumber) {
-            StartCoroutine(co_Skill_E_Debuff(Debuff));
+            StartCoroutine(co_Skill_E_Debuff(originalDf));
         }
         else {
             ti_e = 0;
-            Df = Debuff;
+            Df = originalDf;
             SkillImageGO.SetActive(false);
             yield break;
         }
@@ -644,7 +644,7 @@ public class EnemyAI : MonoBehaviour {
         CEA1.Skeleton.FlipX = true;
         TrackEntry track1 = CEA1.state.SetAnimation(0, "animation", false);
         CoinEffect_Ani.transform.position = this.gameObject.transform.position + new Vector3(0.4f, 0.5f);
-        // The second coin animation is queued 0.2 seconds after the first one ends.
+        // The second coin plays on CEA2's own track, queued with a 0.2 second delay.
         TrackEntry track2 = CEA2.state.AddAnimation(0, "animation", false, 0.2f);
         yield return new WaitForSpineAnimationComplete(track1);
         yield return new WaitForSpineAnimationComplete(track2);

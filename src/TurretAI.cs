@@ -175,8 +175,8 @@ public class TurretAI : MonoBehaviour {
 
 
                 Hp_Bar.SendMessage("ActiveHPChange", Hp);
-                // Health is clamped to zero before ToDie so the bar and later checks never see a
-                // negative value.
+                // Health is clamped to zero before ToDie, after the bar was sent the value, so later
+                // checks never see a negative value.
                 if (Hp <= 0)
                 {
                     Hp = 0;
@@ -390,31 +390,31 @@ public class TurretAI : MonoBehaviour {
     {
         preNum = Manager.Instance.RoundNumber;
         SkillImageGO.SetActive(true);
-        long df_c = Df;
+        long originalDf = Df;
 
         
         // float.Parse uses the current culture and throws if the stored string is missing or not a
         // number.
         Df = (long)(Df - Df * 0.01f * float.Parse(PlayerPrefs.GetString("SkillUpgrader_E_currentSDamage")));
 
-        StartCoroutine(co_Skill_E_Debuff(df_c));
+        StartCoroutine(co_Skill_E_Debuff(originalDf));
         StartCoroutine(co_Skill_E_Debuff_OutLine());
     }
 
-    IEnumerator co_Skill_E_Debuff(long df_c)
+    IEnumerator co_Skill_E_Debuff(long originalDf)
     {
         // Adds 0.2 s per pass, so the fill reaches 1 and defence is restored after about 25 passes
         // (5 s).
         if (preNum == Manager.Instance.RoundNumber)
         {
             ti_e += 0.2f;
-            float x = ti_e / SkillTime;
-            SkillImageE.fillAmount = x;
+            float fillRatio = ti_e / SkillTime;
+            SkillImageE.fillAmount = fillRatio;
 
             if (ti_e > SkillTime)
             {
                 ti_e = 0;
-                Df = df_c;
+                Df = originalDf;
 
                 SkillImageGO.SetActive(false);
                 yield break;
@@ -425,7 +425,7 @@ public class TurretAI : MonoBehaviour {
             if (ti_e > SkillTime)
             {
                 ti_e = 0;
-                Df = df_c;
+                Df = originalDf;
 
                 SkillImageGO.SetActive(false);
                 yield break;
@@ -438,12 +438,12 @@ public class TurretAI : MonoBehaviour {
 
         if (preNum == Manager.Instance.RoundNumber)
         {
-            StartCoroutine(co_Skill_E_Debuff(df_c));
+            StartCoroutine(co_Skill_E_Debuff(originalDf));
         }
         else
         {
             ti_e = 0;
-            Df = df_c;
+            Df = originalDf;
             SkillImageGO.SetActive(false);
             yield break;
         }
@@ -457,8 +457,8 @@ public class TurretAI : MonoBehaviour {
     {
         if (preNum == Manager.Instance.RoundNumber)
         {
-            float x = ti_e / SkillTime;
-            SkillOutlineImageE.fillAmount = x;
+            float fillRatio = ti_e / SkillTime;
+            SkillOutlineImageE.fillAmount = fillRatio;
         }
 
 
