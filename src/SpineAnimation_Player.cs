@@ -92,11 +92,11 @@ public class SpineAnimation_Player : MonoBehaviour
             {
                 Audio_SFX.Instance.PlaySound("SkillR_Hit");
                 PassiveGo.SendMessage("changeforSkillR");
-                Vector3 _LookTowardTarget = gameObject.transform.position;
+                Vector3 playerPos = gameObject.transform.position;
 
                
-                Skill_R_Scar.transform.localPosition = new Vector3(_LookTowardTarget.x + 8.3f, _LookTowardTarget.y - 0.7f, 2.0f);
-                Skill_R_Stone.transform.localPosition = new Vector3(_LookTowardTarget.x + 8.3f, _LookTowardTarget.y - 0.7f, 0.0f);
+                Skill_R_Scar.transform.localPosition = new Vector3(playerPos.x + 8.3f, playerPos.y - 0.7f, 2.0f);
+                Skill_R_Stone.transform.localPosition = new Vector3(playerPos.x + 8.3f, playerPos.y - 0.7f, 0.0f);
                 StartCoroutine(Skill_R_Effect());                
             }
 
@@ -201,7 +201,7 @@ public class SpineAnimation_Player : MonoBehaviour
         critical = false;
         AttackUsing = false;
        
-        // Queued after 0.7 s rather than set, so the current animation can finish.
+        // Queued rather than set: Run starts once the current animation has played 0.7 s.
         Skel_This.state.AddAnimation(0, "Run", true, 0.7f);
 
         PlayerAI.PreState = PlayerAI.State;
