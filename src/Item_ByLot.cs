@@ -266,9 +266,9 @@ public class Item_ByLot : MonoBehaviour
 
             // Limits accessories when another slot already holds one. The else-if chain stops at
             // the first slot in order 1, 2, 3 whose saved index is in 21–32. If that slot is a
-            // different slot, the kind is redrawn from 1–2 only. If it is the slot being bought
-            // for, the kind is redrawn from 1–3. Slots after the first accessory slot are not
-            // looked at.
+            // different slot, the kind is redrawn from 1–2 only. The slot being bought for never
+            // matches, since ItemStatusReset has already deleted its key. Slots after the first
+            // accessory slot are not looked at.
             if (kinds == 3)
             {
                 if (PlayerPrefs.GetInt("Item_Slot_1") >= 21 && PlayerPrefs.GetInt("Item_Slot_1") < 33)
@@ -280,8 +280,7 @@ public class Item_ByLot : MonoBehaviour
                     }
                     else
                     {
-                        // Redrawn from all three kinds, so the result here can still be an
-                        // accessory, or switch away from one.
+                        // Not reached: ItemStatusReset has already deleted this slot's key.
                         kinds = Random.Range(1, 4);
                     }
                 }
@@ -1983,8 +1982,8 @@ public class Item_ByLot : MonoBehaviour
         DataController.Instance.RelicsMovingP3 = 0;
 
         // Rebuilds the remaining slots. Their keys are rewritten with the same values, and
-        // FinalValueSetting is called for each armour or weapon restored, and once more here so
-        // the zeroed values count even when none is left.
+        // FinalValueSetting is called for each armour or weapon restored but Sheen, and once more
+        // here so the zeroed values count even when none is left.
         FirstCal();
         DataController.Instance.FinalValueSetting(false);
     }

@@ -233,7 +233,8 @@ public class Manager : MonoBehaviour
     {
         Bullet.SetActive(false);
         Turret.SetActive(false);
-        // ti is a field, and it is reset only at the end, so the next transition starts from 0.
+        // ti is a field; it is reset before the second loop and at the end, so each loop starts
+        // from 0.
         while (ti < 1.0f)
         {
             ti += Time.deltaTime;
