@@ -74,16 +74,12 @@ public class Floating_Item : MonoBehaviour
             // Amounts scale with each 30 stages. For example, at stage 45 the factor is 2, so blue
             // gives 10 to 29 and red gives 50 to 79 (the upper bound of int Random.Range is
             // exclusive).
-            int a = UnityEngine.Random.Range((Manager.Instance.Stage / 30 + 1) * 5, ((Manager.Instance.Stage / 30 + 1) * 15));
-
-            list[1] = a;
+            list[1] = UnityEngine.Random.Range((Manager.Instance.Stage / 30 + 1) * 5, ((Manager.Instance.Stage / 30 + 1) * 15));
         }
         else//red
         {
             list[0] = 2;
-            int a = UnityEngine.Random.Range((Manager.Instance.Stage / 30 + 1) * 25, ((Manager.Instance.Stage / 30 + 1) * 40));
-
-            list[1] = a;
+            list[1] = UnityEngine.Random.Range((Manager.Instance.Stage / 30 + 1) * 25, ((Manager.Instance.Stage / 30 + 1) * 40));
         }
 
         // The reward is sent before the ad loads, so the ad callback can grant it.

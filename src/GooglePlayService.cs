@@ -59,7 +59,7 @@ public class GooglePlayService : MonoBehaviour {
     /// </summary>
     public void NextScene() {
         //인터넷과 로그인이 연결 되면 씬 불러오기
-        if (GooglePlayGames.PlayGamesPlatform.Instance.IsAuthenticated()) {
+        if (PlayGamesPlatform.Instance.IsAuthenticated()) {
             InternetCheck.SendMessage("GOReset");
             stateText.text += "Now loading...\n";
             SceneManager.LoadScene("Main");
