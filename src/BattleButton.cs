@@ -285,7 +285,7 @@ public class BattleButton : MonoBehaviour {
                     // BattleStart refuses to start.
                     if (PlayerPrefs.GetInt("Tier") >= 1)
                     {
-                        SellectSlot.SetActive(true);          //Bronze1 | Sellected
+                        SellectSlot.SetActive(true);          //Bronze3 | Sellected
                         hp = 10000;
                         df = 300;
                         at = 200;
@@ -341,7 +341,7 @@ public class BattleButton : MonoBehaviour {
                     SellectedTier = 3;
                     if (PlayerPrefs.GetInt("Tier") >= 3)
                     {
-                        SellectSlot.SetActive(true);              //Bronze3 | Sellected
+                        SellectSlot.SetActive(true);              //Bronze1 | Sellected
                         hp = 100000;
                         df = 1000;
                         at = 1000;
@@ -367,7 +367,7 @@ public class BattleButton : MonoBehaviour {
                     SellectedTier = 4;
                     if (PlayerPrefs.GetInt("Tier") >= 4)
                     {
-                        SellectSlot.SetActive(true);              //Silver1 | Sellected
+                        SellectSlot.SetActive(true);              //Silver3 | Sellected
                         hp = 170000;
                         df = 2000;
                         at = 2000;
@@ -417,7 +417,7 @@ public class BattleButton : MonoBehaviour {
                     SellectedTier = 6;
                     if (PlayerPrefs.GetInt("Tier") >= 6)
                     {
-                        SellectSlot.SetActive(true);              //Silver3 | Sellected
+                        SellectSlot.SetActive(true);              //Silver1 | Sellected
                         hp = 350000;
                         df = 6000;
                         at = 5000;
@@ -442,7 +442,7 @@ public class BattleButton : MonoBehaviour {
                     SellectedTier = 7;
                     if (PlayerPrefs.GetInt("Tier") >= 7)
                     {
-                        SellectSlot.SetActive(true);              //Gold1 | Sellected
+                        SellectSlot.SetActive(true);              //Gold3 | Sellected
                         hp = 500000;
                         df = 8000;
                         at = 8000;
@@ -467,7 +467,7 @@ public class BattleButton : MonoBehaviour {
                     SellectedTier = 8;
                     if (PlayerPrefs.GetInt("Tier") >= 8)
                     {
-                        SellectSlot.SetActive(true);              //Gold3 | Sellected
+                        SellectSlot.SetActive(true);              //Gold2 | Sellected
                         hp = 800000;
                         df = 10000;
                         at = 10000;
@@ -492,7 +492,7 @@ public class BattleButton : MonoBehaviour {
                     SellectedTier = 9;
                     if (PlayerPrefs.GetInt("Tier") >= 9)
                     {
-                        SellectSlot.SetActive(true);              //Gold2 | Sellected
+                        SellectSlot.SetActive(true);              //Gold1 | Sellected
                         hp = 1500000;
                         df = 20000;
                         at = 20000;

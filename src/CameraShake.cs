@@ -25,8 +25,8 @@ public class CameraShake : MonoBehaviour
 
     public IEnumerator Shake(float X_amount, float Y_amount, float _duration)
     {
-        // Each step adds deltaTime plus the 0.05 s wait. With duration 1 that gives about 18 to 20
-        // jitter steps.
+        // Each step adds deltaTime plus the 0.05 s wait. With duration 1 at the game's 40 frames a
+        // second (0.075 s a step) that gives 13 jitter steps.
         timer += Time.deltaTime + 0.05f;
         if (timer < _duration)
         {

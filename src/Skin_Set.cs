@@ -5,7 +5,7 @@ using UnityEngine.UI;
 using Spine.Unity; 
 
 /// <summary>
-/// Skin shop. The five arrays are indexed the same way: 0 Basic, 1 Bioforge, 2 DunkMaster, 3 Lord,
+/// Skin shop. The arrays are indexed the same way: 0 Basic, 1 Bioforge, 2 DunkMaster, 3 Lord,
 /// 4 WoadKing. Each array must hold at least five entries, and each SkinSet entry must carry the
 /// matching object name for its state to load.
 /// </summary>
@@ -221,8 +221,8 @@ public class Skin_Set : MonoBehaviour
         if(!buyed[1] && x=="UI_Darius_Skin_Bioforge")
         {
             // The coroutine waits for aysC. Clicking several cards before confirming starts
-            // several waiting coroutines, and a single confirm releases all of them in the same
-            // frame.
+            // several waiting coroutines; each confirm releases only the first of them, which
+            // clears the flag before the others check it.
             AYS.SetActive(true);
             StartCoroutine(coClickToPerchase(x));
         }
