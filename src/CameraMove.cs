@@ -6,7 +6,7 @@ public class CameraMove : MonoBehaviour
     public float CameraSpeed;
     public float YO;
     public float ZO;
-    private Vector3 Z_Offset;
+    private Vector3 TargetPos;
 
     public static bool CameraMovingOn = false;
 
@@ -28,14 +28,14 @@ public class CameraMove : MonoBehaviour
         {
             // The target sits ZO left of, YO above and 27 units in front of the player. Lerping by
             // deltaTime*speed eases toward it rather than snapping.
-            Z_Offset = new Vector3(Player.transform.position.x - ZO, Player.transform.position.y + YO, Player.transform.position.z - 27);
-            transform.position = Vector3.Lerp(transform.position, Z_Offset, Time.deltaTime *  CameraSpeed);
+            TargetPos = new Vector3(Player.transform.position.x - ZO, Player.transform.position.y + YO, Player.transform.position.z - 27);
+            transform.position = Vector3.Lerp(transform.position, TargetPos, Time.deltaTime *  CameraSpeed);
         }
         else if (CameraMovingOn == false)
         {
-            Z_Offset = new Vector3(Player.transform.position.x - ZO, Player.transform.position.y + YO, Player.transform.position.z - 27);
+            TargetPos = new Vector3(Player.transform.position.x - ZO, Player.transform.position.y + YO, Player.transform.position.z - 27);
             // Before the start, it follows at 5% of CameraSpeed.
-            transform.position = Vector3.Lerp(transform.position, Z_Offset, Time.deltaTime * CameraSpeed * 0.05f);
+            transform.position = Vector3.Lerp(transform.position, TargetPos, Time.deltaTime * CameraSpeed * 0.05f);
         }
     }
 }

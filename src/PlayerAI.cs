@@ -104,7 +104,7 @@ public class PlayerAI : MonoBehaviour
     public Image Sheen;
 
     float acc;
-    int dlfh;
+    int chasingGuard;
 
 
     public Image Serrated_Dirk;
@@ -523,11 +523,11 @@ public class PlayerAI : MonoBehaviour
 
     IEnumerator Chasing()
     {
-        // dlfh acts as a guard so only one chase loop moves the hero at a time; further Chasing
+        // chasingGuard lets only one chase loop move the hero at a time; further Chasing
         // calls while one runs return at once.
-        if (dlfh == 0)
+        if (chasingGuard == 0)
         {
-            dlfh = 1;
+            chasingGuard = 1;
             acc = 0f;
             // The loop stops on contact, on death, or while any skill is in use; something must
             // call Chasing again to resume.
@@ -540,7 +540,7 @@ public class PlayerAI : MonoBehaviour
                 this.gameObject.transform.Translate(this.transform.right * Time.deltaTime * MoveSpeed * 0.8f * macc, Space.Self);
                 yield return null;
             }
-            dlfh = 0;
+            chasingGuard = 0;
         }
     }
 
