@@ -11,7 +11,6 @@ namespace UnityEngine
         public static Vector2 operator +(Vector2 a, Vector2 b) => new Vector2(a.x + b.x, a.y + b.y);
         public static implicit operator Vector3(Vector2 v) => new Vector3(v.x, v.y, 0f);
         public static implicit operator Vector2(Vector3 v) => new Vector2(v.x, v.y);
-        public override string ToString() => $"({x:F2}, {y:F2})";
     }
 
     public struct Vector3
@@ -148,7 +147,6 @@ namespace UnityEngine
         public static Color white => new Color(1, 1, 1, 1);
         public static Color red => new Color(1, 0, 0, 1);
         public static Color yellow => new Color(1, 0.92156863f, 0.015686275f, 1);
-        public override string ToString() => $"RGBA({r:F3}, {g:F3}, {b:F3}, {a:F3})";
     }
 
     public static class Mathf
@@ -182,10 +180,8 @@ namespace UnityEngine
     {
         public Collider collider;
         public Vector3 point;
-        public float distance;
-        public Transform transform => collider != null ? collider.transform : null;
     }
 
     public enum Space { World, Self }
-    public enum ForceMode { Force, Impulse }
+    public enum ForceMode { Impulse }
 }

@@ -16,7 +16,7 @@ namespace UnityEngine
 
         internal static bool IsAlive(Object o) => !(o is null) && !o.destroyed;
         // What the engine throws when a destroyed object is still used.
-        internal void Alive()
+        internal void ThrowIfDestroyed()
         {
             if (destroyed) throw new MissingReferenceException("The object of type '" + GetType().Name + "' has been destroyed but you are still trying to access it.");
         }
@@ -71,7 +71,7 @@ namespace UnityEngine
 
         public void SetActive(bool value)
         {
-            Alive();
+            ThrowIfDestroyed();
             if (active == value) return;
             var before = Engine.Subtree(this).Where(g => g.activeInHierarchy).ToList();
             active = value;
@@ -94,7 +94,7 @@ namespace UnityEngine
         public T[] GetComponentsInChildren<T>() => transform.GetComponentsInChildren<T>();
         public T GetComponentInParent<T>() => transform.GetComponentInParent<T>();
 
-        // Calls every method of that name on every MonoBehaviour of an active object, disabled
+        // Calls the method of that name on every MonoBehaviour of an active object, disabled
         // behaviours too; no receiver is an error in the log.
         public void SendMessage(string methodName) => Send(methodName, Engine.NoArg);
         public void SendMessage(string methodName, object value) => Send(methodName, value);
@@ -130,7 +130,7 @@ namespace UnityEngine
         internal GameObject go;
         public GameObject gameObject { get => go; internal set { go = value; name = value.name; } }
         public Transform transform => go.transform;
-        public string tag { get => go.tag; set => go.tag = value; }
+        public string tag => go.tag;
         public T GetComponent<T>() => go.GetComponent<T>();
         public T GetComponentInChildren<T>() => GetComponentsInChildren<T>().FirstOrDefault();
         public T[] GetComponentsInChildren<T>() =>
@@ -265,9 +265,7 @@ namespace UnityEngine
         public Vector2 sizeDelta;
     }
 
-    public class YieldInstruction { }
-
-    public sealed class Coroutine : YieldInstruction
+    public sealed class Coroutine
     {
         internal readonly MonoBehaviour owner;
         internal readonly IEnumerator root;
@@ -279,7 +277,7 @@ namespace UnityEngine
         internal Coroutine(MonoBehaviour owner, IEnumerator root) { this.owner = owner; this.root = root; stack.Push(root); }
     }
 
-    public sealed class WaitForSeconds : YieldInstruction
+    public sealed class WaitForSeconds
     {
         internal readonly float seconds;
         public WaitForSeconds(float seconds) { this.seconds = seconds; }

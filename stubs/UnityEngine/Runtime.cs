@@ -28,12 +28,12 @@ namespace UnityEngine
         }
     }
 
-    public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
+    public enum NetworkReachability { NotReachable, ReachableViaLocalAreaNetwork }
 
     public static class Application
     {
         public static int targetFrameRate = -1;
-        // From the machine's network state unless the host sets it.
+        // From the machine's network state unless a test sets it.
         internal static NetworkReachability? reachabilityOverride;
         public static NetworkReachability internetReachability =>
             reachabilityOverride ?? (NetworkInterface.GetIsNetworkAvailable()
@@ -83,7 +83,7 @@ namespace UnityEngine
             if (string.IsNullOrEmpty(FilePath) || !File.Exists(FilePath)) return;
             var inv = System.Globalization.CultureInfo.InvariantCulture;
             foreach (var kv in JsonSerializer.Deserialize<Dictionary<string, string[]>>(File.ReadAllText(FilePath)))
-                values[kv.Key] = kv.Value[0] == "i" ? int.Parse(kv.Value[1], inv) : kv.Value[0] == "f" ? float.Parse(kv.Value[1], inv) : (object)kv.Value[1];
+                values[kv.Key] = kv.Value[0] == "i" ? int.Parse(kv.Value[1], inv) : kv.Value[0] == "f" ? float.Parse(kv.Value[1], inv) : kv.Value[1];
         }
     }
 
@@ -115,7 +115,7 @@ namespace UnityEngine
 
     public static class Input
     {
-        // The host sets the touches of the current frame.
+        // Tests set the touches of the current frame.
         public static Touch[] touches = Array.Empty<Touch>();
         public static int touchCount => touches.Length;
         public static Touch GetTouch(int index) => touches[index];
@@ -192,7 +192,7 @@ namespace UnityEngine
                 if (hit && t0 < best)
                 {
                     best = t0;
-                    hitInfo = new RaycastHit { collider = box, distance = t0, point = ray.origin + ray.direction * t0 };
+                    hitInfo = new RaycastHit { collider = box, point = ray.origin + ray.direction * t0 };
                 }
             }
             return best < float.MaxValue;

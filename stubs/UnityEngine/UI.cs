@@ -10,7 +10,7 @@ namespace UnityEngine.UI
     public class Graphic : Behaviour
     {
         Color tint = Color.white;
-        public Color color { get => tint; set { Alive(); tint = value; } }
+        public Color color { get => tint; set { ThrowIfDestroyed(); tint = value; } }
     }
 
     public class Text : Graphic
