@@ -1,7 +1,6 @@
 // The Main scene, built in code as the Unity scene holds it. Creation order is wake order: the
 // bars, pools, fighters and every panel row first, then DataController, then Manager last.
 using System.Linq;
-using Spine.Unity;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -267,7 +266,7 @@ public static partial class Scenes
     // What the away-time popup shows, for the host's log.
     public static string AwayPopup()
     {
-        var dc = UnityEngine.Object.FindObjectOfType<DataController>();
+        var dc = Object.FindObjectOfType<DataController>();
         return dc != null && dc.reconnectGoldpopup.activeSelf ? $"away-time popup: gold {dc.GoldAmount.text} ({dc.ACCPercent.text})" : null;
     }
 }

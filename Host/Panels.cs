@@ -49,7 +49,7 @@ public static partial class Scenes
             return row;
         }).ToArray();
 
-        // The weapon viewer: child 0..4 the basic weapon in each skin, then one image a weapon.
+        // The weapon viewer: child 0..4 the basic weapon in each skin, then one image for each other weapon.
         var weaponViewer = UI("WeaponViewer", ui, typeof(WeaponImageSetactiveFasle));
         for (int i = 0; i < WeaponNames.Length + 4; i++) Picture("WeaponImage" + i, weaponViewer.transform);
         var weaponName = Label("WeaponName", ui);

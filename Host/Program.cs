@@ -18,7 +18,7 @@ public static class Program
         Scenes.Start();
         float nextStatus = 10f;
         string shown = "", lastPopup = null;
-        while (UnityEngine.Time.time < seconds && !Engine.Quitting)
+        while (Time.time < seconds && !Engine.Quitting)
         {
             Engine.Frame();
             string state = UnityEngine.Object.FindObjectOfType<GooglePlayService>()?.stateText.text ?? "";
@@ -27,14 +27,14 @@ public static class Program
             string popup = Scenes.AwayPopup();
             if (popup != null && popup != lastPopup) Console.WriteLine(popup);
             lastPopup = popup;
-            if (UnityEngine.Time.time >= nextStatus)
+            if (Time.time >= nextStatus)
             {
                 Console.WriteLine(Scenes.Status());
                 nextStatus += 10f;
             }
         }
         Application.Quit();
-        Console.WriteLine($"quit after {UnityEngine.Time.time:F1} game seconds, {Engine.ErrorCount} errors");
+        Console.WriteLine($"quit after {Time.time:F1} game seconds, {Engine.ErrorCount} errors");
         return Engine.ErrorCount == 0 ? 0 : 1;
     }
 }

@@ -47,8 +47,8 @@ public static partial class Scenes
     {
         var dc = UnityEngine.Object.FindObjectOfType<DataController>();
         var manager = UnityEngine.Object.FindObjectOfType<Manager>();
-        if (dc == null || manager == null) return $"[{UnityEngine.Time.time:F0}s] (Login)";
-        return $"[{UnityEngine.Time.time:F0}s] stage {manager.Stage} round {manager.RoundNumber + 1} hp {dc.NowHP}/{dc.HealthPoint} " +
+        if (dc == null || manager == null) return $"[{Time.time:F0}s] (Login)";
+        return $"[{Time.time:F0}s] stage {manager.Stage} round {manager.RoundNumber + 1} hp {dc.NowHP}/{dc.HealthPoint} " +
                $"level {dc.Level} exp {dc.nowExp} gold {dc.gold} bp {dc.bp} rp {dc.rp}";
     }
 

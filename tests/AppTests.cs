@@ -119,10 +119,10 @@ public class AppTests
     {
         Game.Start();
         Game.Get<Slider>("UI_Canvas/SpeedSetting").value = 2f;
-        Assert.Equal(2f, UnityEngine.Time.timeScale);
-        float t = UnityEngine.Time.time;
+        Assert.Equal(2f, Time.timeScale);
+        float t = Time.time;
         Engine.Frame();
-        Assert.Equal(2f / 40f, UnityEngine.Time.time - t, 4);
+        Assert.Equal(2f / 40f, Time.time - t, 4);
         Game.Get<Stagejump>("UI_Canvas/30").StageJump();
         Assert.Equal((30, "30"), (PlayerPrefs.GetInt("Stage"), Game.Log.Last()));
         Audio_SFX.Instance.PlaySound("LevelUp");

@@ -21,7 +21,7 @@ public static class Game
             field.SetValue(null, field.FieldType.IsValueType ? System.Activator.CreateInstance(field.FieldType) : null);
         Engine.Reset();
         RewardBasedVideoAd.Reset();
-        UnityEngine.Random.InitState(1);
+        Random.InitState(1);
         prefs?.Invoke();
         Log.Clear();
         Engine.Output = Log.Add;
@@ -31,14 +31,14 @@ public static class Game
 
     public static void Run(float seconds)
     {
-        float end = UnityEngine.Time.time + seconds;
-        while (UnityEngine.Time.time < end && !Engine.Quitting) Engine.Frame();
+        float end = Time.time + seconds;
+        while (Time.time < end && !Engine.Quitting) Engine.Frame();
     }
 
     public static void RunUntil(System.Func<bool> done, float maxSeconds)
     {
-        float end = UnityEngine.Time.time + maxSeconds;
-        while (!done() && UnityEngine.Time.time < end) Engine.Frame();
+        float end = Time.time + maxSeconds;
+        while (!done() && Time.time < end) Engine.Frame();
         Assert.True(done(), "condition not reached in " + maxSeconds + " game seconds");
     }
 

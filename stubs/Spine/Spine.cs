@@ -208,22 +208,22 @@ namespace Spine.Unity
     {
         public SkeletonDataAsset skeletonDataAsset;
         public string initialSkinName;
-        Spine.AnimationState animationState;
+        AnimationState animationState;
         Skeleton skeleton;
-        protected Spine.AnimationState State => animationState ??= new Spine.AnimationState(skeletonDataAsset.data);
+        protected AnimationState State => animationState ??= new AnimationState(skeletonDataAsset.data);
         public Skeleton Skeleton => skeleton ??= new Skeleton(skeletonDataAsset.data, initialSkinName);
         void Update() => State.Update(Time.deltaTime);
     }
 
     public class SkeletonAnimation : SkeletonRenderer
     {
-        public Spine.AnimationState state => State;
+        public AnimationState state => State;
     }
 
     public class SkeletonGraphic : SkeletonRenderer
     {
         public Color color = Color.white;
-        public Spine.AnimationState AnimationState => State;
+        public AnimationState AnimationState => State;
     }
 
     // Ends when that entry completes once.

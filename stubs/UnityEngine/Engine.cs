@@ -117,8 +117,7 @@ namespace UnityEngine
             if (m == null) return false;
             try
             {
-                object r = m.Invoke(mb, m.GetParameters().Length == 0 ? null : new[] { value });
-                if (r is IEnumerator e) mb.StartCoroutine(e);
+                if (m.Invoke(mb, m.GetParameters().Length == 0 ? null : new[] { value }) is IEnumerator e) mb.StartCoroutine(e);
             }
             catch (TargetInvocationException ex) { Debug.LogException(ex.InnerException); }
             return true;
