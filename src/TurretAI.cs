@@ -219,7 +219,7 @@ public class TurretAI : MonoBehaviour {
         
         
         Black_Cleaver.SetActive(false);
-        // Item 17 in any slot arms the static Serrated_Dirk flag for use after this kill.
+        // Item 17 in any slot arms EnemyAI's static Serrated_Dirk flag, which the hero reads.
         if (PlayerPrefs.GetInt("Item_Slot_1") == 17 | PlayerPrefs.GetInt("Item_Slot_2") == 17 | PlayerPrefs.GetInt("Item_Slot_3") == 17)
         {
             EnemyAI.Serrated_Dirk_bool = true;
